@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class NormalHurt : MonoBehaviour
+{
+    /// <summary>
+    /// Both methods are empty.
+    /// </summary>
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+
+    }
+}

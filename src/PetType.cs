@@ -1,0 +1,19 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Pairs a pet type with the index of a player skill.
+/// </summary>
+[System.Serializable]
+public class SkillWithPet
+{
+    public PetType petType;
+
+    public int playerSkillIndex;
+}
+
+[System.Serializable]
+public class PlayerSkill
+{
+    public SkillWithPet[] skillWithPet;
+}
