@@ -84,7 +84,7 @@ public class AnimatorPlayerMove : StateMachineBehaviour
             {
                 // With startPlayTm 1.0 and a 0.5 s clip, footsteps start one second after moving
                 // and then replay every 0.5 s. They are silent while any special type is active.
-                if (Time.time - beginMoveTm >= startPlayTm && Player.Instance.curSpecialType == PlayerSpecialType.None)
+                if (Time.time - beginMoveTm >= startPlayTm && Player.Instance.curSpecialType == SpecialType.None)
                 {
                     if (tempAudioContinueTm <= 0)
                     {

@@ -31,7 +31,7 @@ public class AnimatorPlayerNormalAttack : StateMachineBehaviour
     public override void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
         // Does nothing once another state owns the player or a special effect is active.
-        if (Player.Instance.stateType != PlayerStateType.Attack || Player.Instance.curSpecialType != PlayerSpecialType.None)
+        if (Player.Instance.stateType != PlayerStateType.Attack || Player.Instance.curSpecialType != SpecialType.None)
             return;
 
         if (Player.Instance.isGround)

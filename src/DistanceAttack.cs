@@ -2,6 +2,7 @@ using DG.Tweening;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using SelfType = EffectCollider.SelfType;
 
 /// <summary>
 /// Area hit that fires once per enable: every target in range is checked in OnEnable, so

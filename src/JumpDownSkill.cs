@@ -56,14 +56,6 @@ public class QTESkills
     public NormalSkill[] runSkills;
     public NormalSkill endSkill;
 }
-public class DodgeEnemyInfo
-{
-    public bool beDodgeActionStart;
-    public bool beDodgeActionSuccess;
-    public bool beStartDodgeTime;
-    public Enemy dodgeTargetEnemy;
-    public float needDodgeR;
-}
 [System.Serializable]
 public class ClimbWallProperty
 {

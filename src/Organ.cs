@@ -64,7 +64,7 @@ public class Organ : MonoBehaviour
 		if(OrganTf!=null&&other.GetComponent<Player>()!=null)//进入的碰撞体是player
 		{
 			//如果主角处于站立
-			if (other.GetComponent<Player>().stateType == Player.StateType.stand||isNotDoAnima)
+			if (other.GetComponent<Player>().stateType == PlayerStateType.Stand||isNotDoAnima)
 			{
 				isOnTriggle = true;
 				//将当下的机关赋给主角

@@ -41,7 +41,7 @@ public class Payment{
 	}
 	
 	//获取购买某个物品数量的支付对象，如果没有打折返回对应的支付对象，如果有打折并且数量满足返回打折的支付对象。
-	public LPayItem GetPayConfigItem(ItemIdEnum itemId, int count, DealPayReason reason, bool forceMath = false){
+	public LPayItem GetPayConfigItem(ItemIdEnum itemId, int count, DealPayReason reason = DealPayReason.Buy, bool forceMath = false){
 		return LPaymentConfigManager.GetPayConfigItem ((int)itemId, count, reason, forceMath);
 	}
 	
@@ -51,9 +51,9 @@ public class Payment{
 	}
 	
 	//用物品
-	public bool UseItem(ItemIdEnum itemId, int num, ItemIdEnum forItemId){
-		// The use is logged against forItemId with count 1 and page -1.
-		return LItemManager.Instance.UseItem ((int)itemId, num, LogData.Get (LPayReason.LPR_USE, (int)forItemId,1,-1));
+	public bool UseItem(ItemIdEnum itemId, int num, ItemIdEnum itemIdEnum){
+		// The use is logged against itemIdEnum with count 1 and page -1.
+		return LItemManager.Instance.UseItem ((int)itemId, num, LogData.Get (LPayReason.LPR_USE, (int)itemIdEnum,1,-1));
 	}
 	
 	//添加物品

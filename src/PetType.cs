@@ -17,3 +17,15 @@ public class PlayerSkill
 {
     public SkillWithPet[] skillWithPet;
 }
+
+/// <summary>
+/// Values are the pet rows of ConfigData.petConfigData, in the order of DataManager.GetPetItemId.
+/// </summary>
+public enum PetType
+{
+    DianZiGeMoLa,
+    ShengShouXiePaDun,
+    JiFengBaLaiLu,
+    ShiZiXingJiaLuMu,
+    WuXingSheShou
+}

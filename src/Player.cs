@@ -3037,7 +3037,7 @@ public class Player : RoleBase
     /// 判断攻击是否能打到敌人
     /// </summary>
     /// <returns></returns>
-    public bool BeAttackEnemy(Enemy enemy, float damageR, bool isAttackRound)
+    public bool BeAttackEnemy(Enemy enemy, float damageR, bool isAttackRound = false)
     {
         float dis = 0;
         // Most enemies use straight-line distance; QiJieLa uses the signed z gap only, so height
@@ -3145,7 +3145,7 @@ public class Player : RoleBase
     /// <param name="beStart"></param>
     /// <param name="enemy"></param>
     /// <param name="dodgeR"></param>
-    public void SetDodge(bool beStart, Enemy enemy, float dodgeR)
+    public void SetDodge(bool beStart, Enemy enemy, float dodgeR = 0)
     {
         // Dodge records are keyed by enemy name, so two enemies sharing a name share one record.
         if (CurDodgeEnemyInfos.ContainsKey(enemy.name))

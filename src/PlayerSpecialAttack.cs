@@ -13,14 +13,14 @@ public class SpecialAttack
     /// The visibility attributes tie continueTm and the damage fields to the selected type in the
     /// Inspector.
     /// </summary>
-    [VisibilityWithEnum("type", false, (int)SpecialType.Special1)]
+    [VisibilityWithEnum("type", false, (int)SpecialType.None)]
     public float continueTm;
 
-    [VisibilityWithEnum("type", true, (int)SpecialType.Special3)]
+    [VisibilityWithEnum("type", true, (int)SpecialType.Attract)]
     public float damageIntervalTm;
-    [VisibilityWithEnum("type", true, (int)SpecialType.Special3)]
+    [VisibilityWithEnum("type", true, (int)SpecialType.Attract)]
     public float damageNumBase;
-    [VisibilityWithEnum("type", true, (int)SpecialType.Special3)]
+    [VisibilityWithEnum("type", true, (int)SpecialType.Attract)]
     public float damageNumAddWithLevel;
 
     public int maxClickNum;

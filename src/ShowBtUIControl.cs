@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using UnityEngine.Events;
 using Spine.Unity;
 using LSDK;
-using GMGSDK;
 using LitJson;
 
 /// <summary>

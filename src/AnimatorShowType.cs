@@ -1,0 +1,6 @@
+public enum AnimatorShowType
+{
+    ALWAYS_DISPLAY,
+    INTERVAL_APPEAR,
+    INTERVAL_PLAY
+}

@@ -1,0 +1,5 @@
+public enum AttackPlane
+{
+    StaticPlane,
+    MovePlane
+}

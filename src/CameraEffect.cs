@@ -1,0 +1,5 @@
+public enum CameraEffect
+{
+    Shake,
+    Lens
+}

@@ -1,0 +1,7 @@
+public enum CameraFollowType
+{
+    None,
+    NormalFollw,
+    SkillFollow,
+    LockScreen
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Names match the shake states of the camera animator.
+/// </summary>
+public enum CameraShakeType
+{
+    DepthShark,
+    HorizontalShark,
+    VerticalShark
+}

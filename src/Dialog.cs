@@ -1,0 +1,6 @@
+/// <summary>
+/// What StoryDialogMgr.beShowDialog hands out; the story dialog data is StroyDialog.
+/// </summary>
+public class Dialog
+{
+}

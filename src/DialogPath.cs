@@ -1,0 +1,6 @@
+public enum DialogPath
+{
+    Path_ChapterStart,
+    Path_ChapterMiddle,
+    Path_ChapterEnd
+}

@@ -1,0 +1,5 @@
+public enum EnemyComeAnimation
+{
+    DefaultIdle,
+    StanbyIdle
+}

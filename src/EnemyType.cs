@@ -1,0 +1,25 @@
+public enum EnemyType
+{
+    ChuShou,
+    JieDun,
+    AlaDuoSi,
+    YangQ,
+    FlyEnemy,
+    LandCloseEnemy,
+    GeLuGeLaiMu,
+    Spider,
+    SmallSpider,
+    GaiOuZhaKe,
+    GeErZan,
+    GuiLianGui,
+    HuoShanBird,
+    BeiLiYa,
+    QiJieLa,
+    DiSiMeng,
+    BaErTang,
+    ZhuMu,
+    SmallChuShou,
+    GeErZanBoss,
+    LandCloseEnemyBoss,
+    GuiLianGuiBoss
+}

@@ -1,0 +1,9 @@
+public enum GameState
+{
+    Logic,
+    Pause,
+    ChooseRole,
+    GameRun,
+    Win,
+    Failed
+}

@@ -1,0 +1,11 @@
+public enum HurtType
+{
+    None,
+    NormalHurt,
+    FlyHurt,
+    InFlyHurt,
+    RotHurt,
+    Forward,
+    FatalCatchedHurt,
+    SkillCatchedHurt
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// LanguageManager loads Resources/Language/chinese or english by this value.
+/// </summary>
+public enum LanguageType
+{
+    Chinese,
+    English
+}

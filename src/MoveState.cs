@@ -1,0 +1,5 @@
+public enum MoveState
+{
+    Idle,
+    Run
+}

@@ -1,0 +1,8 @@
+public enum OrganType
+{
+    SlidingDoor,
+    IceOrgan,
+    LaserOrgan,
+    MoveOrgan,
+    WinDoor
+}

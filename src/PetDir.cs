@@ -1,0 +1,6 @@
+public enum PetDir
+{
+    FaceToPlayer,
+    SameDirWithPlayer,
+    FaceToScreen
+}

@@ -1,0 +1,5 @@
+public enum PlayerMoveMode
+{
+    Run,
+    RunMode
+}

@@ -1,0 +1,7 @@
+public enum QTEStateType
+{
+    NONE,
+    QTEStart,
+    QTERun,
+    QTEEnd
+}

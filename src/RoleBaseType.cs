@@ -1,0 +1,8 @@
+public enum RoleBaseType
+{
+    Player,
+    Pet,
+    NormalEnemy,
+    Boss,
+    FlyShoot
+}

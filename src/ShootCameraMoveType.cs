@@ -1,0 +1,6 @@
+public enum ShootCameraMoveType
+{
+    ParallelMove,
+    UpMove,
+    DownMove
+}

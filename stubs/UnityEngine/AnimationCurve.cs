@@ -1,0 +1,36 @@
+// Stands in for part of the Unity engine: AnimationCurve (linear between keys) and Keyframe.
+using System;
+
+namespace UnityEngine
+{
+	[Serializable]
+	public struct Keyframe
+	{
+		public float time;
+		public float value;
+
+		public Keyframe(float time, float value) { this.time = time; this.value = value; }
+	}
+
+	[Serializable]
+	public class AnimationCurve
+	{
+		public Keyframe[] keys = new Keyframe[0];
+
+		public float Evaluate(float time)
+		{
+			if (keys == null || keys.Length == 0) return 0f;
+			if (time <= keys[0].time) return keys[0].value;
+			for (int i = 1; i < keys.Length; i++)
+			{
+				if (time <= keys[i].time)
+				{
+					Keyframe a = keys[i - 1], b = keys[i];
+					float span = b.time - a.time;
+					return span <= 0f ? b.value : a.value + (b.value - a.value) * (time - a.time) / span;
+				}
+			}
+			return keys[keys.Length - 1].value;
+		}
+	}
+}

@@ -1,0 +1,13 @@
+// Stands in for part of the Unity engine: Debug (prints to standard output).
+using System;
+
+namespace UnityEngine
+{
+	public static class Debug
+	{
+		public static void Log(object message) => Console.WriteLine(message);
+		public static void LogWarning(object message) => Console.WriteLine("[Warning] " + message);
+		public static void LogError(object message) => Console.WriteLine("[Error] " + message);
+		public static void LogException(Exception e) => Console.WriteLine("[Exception] " + e);
+	}
+}
