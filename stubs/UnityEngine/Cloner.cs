@@ -120,7 +120,13 @@ namespace UnityEngine
 			if (v is string || v is Delegate) return v;
 			Type t = v.GetType();
 			if (t.IsPrimitive || t.IsEnum) return v;
-			if (IsUnityEvent(t)) return Activator.CreateInstance(t, true);
+			if (IsUnityEvent(t))
+			{
+				var ne = Activator.CreateInstance(t, true);
+				if (v is Events.UnityEvent ue)
+					foreach (var p in ue.persistent) ((Events.UnityEvent)ne).persistent.Add(new KeyValuePair<Object, string>((Object)Copy(p.Key, false, depth), p.Value));
+				return ne;
+			}
 			if (!deep || depth > 7) return v;
 			if (map.TryGetValue(v, out var done)) return done;
 			if (v is IDictionary d && t.GetConstructor(Type.EmptyTypes) != null)

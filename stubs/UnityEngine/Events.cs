@@ -8,6 +8,8 @@ namespace UnityEngine.Events
 	public class UnityEvent
 	{
 		readonly List<UnityAction> listeners = new List<UnityAction>();
+		// Persistent calls, as a prefab's inspector wiring holds them: a target and its public handler's name.
+		internal readonly List<KeyValuePair<Object, string>> persistent = new List<KeyValuePair<Object, string>>();
 
 		public void AddListener(UnityAction call) { listeners.Add(call); }
 
@@ -17,6 +19,8 @@ namespace UnityEngine.Events
 
 		public void Invoke()
 		{
+			foreach (var p in persistent.ToArray())
+				if (p.Key) p.Key.GetType().GetMethod(p.Value, System.Type.EmptyTypes).Invoke(p.Key, null);
 			foreach (UnityAction call in listeners.ToArray())
 				call();
 		}

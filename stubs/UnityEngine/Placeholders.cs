@@ -29,11 +29,22 @@ namespace UnityEngine
 				&& !t.IsPrimitive && !t.IsEnum && t != typeof(string) && t.IsDefined(typeof(SerializableAttribute), false) && !t.IsArray
 				&& !(t.Namespace != null && t.Namespace.StartsWith("System"));
 
+		static readonly string[] libraryNamespaces = { "Spine", "CinemaDirector", "DG" };
+
+		/// <summary>Engine and library components (not the game's own classes): a blank prefab gets a placeholder child for them.</summary>
+		internal static bool IsLibrary(Type t)
+		{
+			if (t.Assembly == engine || t.Name == "SkeletonAnimation") return true;
+			foreach (var ns in libraryNamespaces)
+				if (t.Namespace != null && t.Namespace.StartsWith(ns)) return true;
+			return false;
+		}
+
 		static bool IsRef(Type t) => t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t);
 
 		static object MakeChild(Type t, string name, GameObject owner, int depth)
 		{
-			if (t == typeof(GameObject) || t.Assembly == engine) return Blank(t, name, owner, depth);
+			if (t == typeof(GameObject) || IsLibrary(t)) return Blank(t, name, owner, depth);
 			if (t.IsAbstract) return null;
 			var c = Child(owner, name).AddComponent(t);
 			Fill(c);
@@ -74,7 +85,7 @@ namespace UnityEngine
 			if (ft == typeof(GameObject)) return Child(owner, name);
 			if (typeof(Component).IsAssignableFrom(ft))
 			{
-				if (ft.Assembly != engine) return FindGameComponent(ft, owner);
+				if (!IsLibrary(ft)) return FindGameComponent(ft, owner);
 				if (ft.IsAbstract) return null;
 				var g = Child(owner, name);
 				return ft == typeof(Transform) || ft == typeof(RectTransform) ? g.transform : g.AddComponent(ft);
@@ -120,14 +131,17 @@ namespace UnityEngine
 		}
 
 		/// <summary>Applies Resources/Settings/&lt;ClassName&gt;.json to the component, if that file exists.</summary>
-		internal static void ApplySettings(Component c)
+		internal static void ApplySettings(Component c) => ApplySettings(c, c.gameObject, c.GetType().Name);
+
+		/// <summary>Applies Resources/Settings/&lt;name&gt;.json to the target, if that file exists.</summary>
+		internal static void ApplySettings(object target, GameObject owner, string name)
 		{
-			string path = Path.Combine(AppContext.BaseDirectory, "Resources", "Settings", c.GetType().Name + ".json");
+			string path = Path.Combine(AppContext.BaseDirectory, "Resources", "Settings", name + ".json");
 			if (!File.Exists(path)) return;
 			try
 			{
 				using var doc = JsonDocument.Parse(File.ReadAllText(path), new JsonDocumentOptions { AllowTrailingCommas = true, CommentHandling = JsonCommentHandling.Skip });
-				ApplyJson(c, doc.RootElement, c.gameObject, 0);
+				ApplyJson(target, doc.RootElement, owner, 0);
 			}
 			catch (Exception e)
 			{
@@ -139,6 +153,16 @@ namespace UnityEngine
 		{
 			foreach (var p in obj.EnumerateObject())
 			{
+				if (p.Name == "$children" && target is Component owned)
+				{
+					foreach (var x in p.Value.EnumerateArray()) AddChild(owned.gameObject, x.GetString());
+					continue;
+				}
+				if (p.Name == "$onClick" && target is Component wired)
+				{
+					foreach (var x in p.Value.EnumerateObject()) AddClick(wired, x.Name, x.Value.GetString());
+					continue;
+				}
 				var f = FindField(target.GetType(), p.Name);
 				if (f != null)
 				{
@@ -151,6 +175,42 @@ namespace UnityEngine
 				else
 					Debug.LogWarning("Settings: " + target.GetType().Name + " has no field " + p.Name);
 			}
+		}
+
+		/// <summary>"$children" entries: "path/to/child" or "path/to/child:Image,Button" (component classes by name).</summary>
+		static void AddChild(GameObject owner, string spec)
+		{
+			string[] parts = spec.Split(':');
+			Transform t = owner.transform;
+			foreach (var seg in parts[0].Split('/'))
+			{
+				if (seg.Length == 0) continue;
+				t = t.Find(seg) ?? Child(t.go, seg).transform;
+			}
+			if (parts.Length < 2) return;
+			foreach (var tn in parts[1].Split(','))
+			{
+				Type ct = EngineType(tn.Trim()) ?? Resources.GameComponentType(tn.Trim());
+				if (ct == null) { Debug.LogWarning("Settings: no component class " + tn); continue; }
+				if (!(t.go.GetComponent(ct) is null)) continue;
+				var c = t.go.AddComponent(ct);
+				if (!IsLibrary(ct)) { Fill(c); ApplySettings(c); }
+			}
+		}
+
+		/// <summary>"$onClick": {"path/to/button": "Handler"}: the button's persistent onClick call to the component's public handler.</summary>
+		static void AddClick(Component target, string path, string handler)
+		{
+			AddChild(target.gameObject, path + ":Button");
+			if (target.GetType().GetMethod(handler, Type.EmptyTypes) == null) { Debug.LogWarning("Settings: " + target.GetType().Name + " has no handler " + handler); return; }
+			target.transform.Find(path).GetComponent<UI.Button>().onClick.persistent.Add(new KeyValuePair<Object, string>(target, handler));
+		}
+
+		static Type EngineType(string name)
+		{
+			foreach (var t in engine.GetTypes())
+				if (t.Name == name && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract) return t;
+			return null;
 		}
 
 		static FieldInfo FindField(Type type, string name)
@@ -199,7 +259,7 @@ namespace UnityEngine
 				string n = e.ValueKind == JsonValueKind.String ? e.GetString() : name;
 				var found = owner.transform.Find(n);
 				object r = found is null ? null : ft == typeof(GameObject) ? found.go : (object)found.go.GetComponent(ft);
-				if (r is null && e.ValueKind == JsonValueKind.String && ft.Assembly != engine && PlayerLoop.Find(n, false)?.GetComponent(ft) is Component sc) return sc;
+				if (r is null && e.ValueKind == JsonValueKind.String && !IsLibrary(ft) && PlayerLoop.Find(n, false)?.GetComponent(ft) is Component sc) return sc;
 				r ??= MakeChild(ft, n, owner, depth);
 				if (e.ValueKind == JsonValueKind.Object && r is Component rc) ApplyJson(rc, e, rc.gameObject, depth + 1);
 				return r;

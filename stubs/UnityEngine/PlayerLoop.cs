@@ -15,6 +15,7 @@ namespace UnityEngine
 		static readonly List<(Object obj, float at)> destroys = new List<(Object, float)>();
 		static readonly List<AsyncOperation> loads = new List<AsyncOperation>();
 		static readonly Dictionary<string, Type[]> scenes = new Dictionary<string, Type[]>();
+		static readonly Dictionary<string, List<(Type parent, Type child)>> sceneChildren = new Dictionary<string, List<(Type, Type)>>();
 		static string pendingScene;
 
 		/// <summary>Raised once a frame after coroutines and before LateUpdate (DOTween ticks here).</summary>
@@ -50,12 +51,25 @@ namespace UnityEngine
 			Exceptions.Clear();
 		}
 
-		public static void RegisterScene(string sceneName, params Type[] rootComponents) => scenes[sceneName] = rootComponents;
+		/// <summary>The roots of a scene, one per type; "*" registers the roots of every scene not registered by name.</summary>
+		public static void RegisterScene(string sceneName, params Type[] rootComponents)
+		{
+			scenes[sceneName] = rootComponents;
+			sceneChildren.Remove(sceneName);
+		}
+
+		/// <summary>Child objects (one per type, named after it) created under the scene's root of type parentRoot.</summary>
+		public static void RegisterChildren(string sceneName, Type parentRoot, params Type[] childComponents)
+		{
+			if (!sceneChildren.TryGetValue(sceneName, out var list)) sceneChildren[sceneName] = list = new List<(Type, Type)>();
+			foreach (var t in childComponents) list.Add((parentRoot, t));
+		}
 
 		public static void LoadScene(string name)
 		{
 			pendingScene = null;
-			if (!scenes.TryGetValue(name, out var types))
+			string key = scenes.ContainsKey(name) ? name : "*";
+			if (!scenes.TryGetValue(key, out var types))
 			{
 				Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been registered");
 				return;
@@ -71,6 +85,16 @@ namespace UnityEngine
 				roots.Add(g);
 				comps.Add(g.AddComponent(t));
 			}
+			if (sceneChildren.TryGetValue(key, out var children))
+				foreach (var (parent, t) in children)
+				{
+					int i = Array.IndexOf(types, parent);
+					if (i < 0) throw new ArgumentException(parent.Name + " is not a root of scene " + name);
+					var g = new GameObject(t.Name, false, true);
+					g.transform.parentT = roots[i].transform;
+					roots[i].transform.children.Add(g.transform);
+					comps.Add(g.AddComponent(t));
+				}
 			foreach (var c in comps) Placeholders.Fill(c);
 			foreach (var c in comps) Placeholders.ApplySettings(c);
 			foreach (var g in roots) g.activeSelfFlag = true;

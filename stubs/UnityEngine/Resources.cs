@@ -56,7 +56,7 @@ namespace UnityEngine
 				if (c is null && !type.IsAbstract)
 				{
 					c = go.AddComponent(type);
-					if (type.Assembly != engine)
+					if (!Placeholders.IsLibrary(type))
 					{
 						Placeholders.Fill(c);
 						Placeholders.ApplySettings(c);
@@ -106,6 +106,7 @@ namespace UnityEngine
 				Placeholders.Fill(c);
 				Placeholders.ApplySettings(c);
 			}
+			else Placeholders.ApplySettings(go.transform, go, name);
 			return go;
 		}
 
@@ -121,7 +122,7 @@ namespace UnityEngine
 				try { types = asm.GetTypes(); }
 				catch (ReflectionTypeLoadException e) { types = e.Types; }
 				foreach (var t in types)
-					if (t != null && t.Name == name && typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract && !t.IsGenericTypeDefinition)
+					if (t != null && t.Name == name && typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract && !t.IsGenericTypeDefinition && !Placeholders.IsLibrary(t))
 					{
 						found = t;
 						break;

@@ -39,8 +39,8 @@ public static class UnityPlayer
 
 	static bool MainMenuShown()
 	{
-		var main = PlayerLoop.FindActive("PanelMain");
-		return main != null && PlayerLoop.FindActive("PanelLoading") == null;
+		var open = OpenPanels().Select(PanelName).ToList();
+		return open.Contains("PanelMain") && !open.Contains("PanelLoading");
 	}
 
 	public static int Main(string[] args)
@@ -64,6 +64,17 @@ public static class UnityPlayer
 
 	/// <summary>Runs one typed command; false after quit.</summary>
 	public static bool Run(string line)
+	{
+		try { return Command(line); }
+		catch (Exception e)
+		{
+			// As Unity's event system does, a handler's exception is logged and the player goes on.
+			Debug.LogException(e.InnerException ?? e);
+			return true;
+		}
+	}
+
+	static bool Command(string line)
 	{
 		string[] parts = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
 		string cmd = parts[0].ToLowerInvariant();
