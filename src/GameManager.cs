@@ -40,6 +40,7 @@ public class GameManager : MonoBehaviour
         }
         
 
+        getSevelLoginData();
         // showSevenLogin always returns false here, so the main panel always opens.
         if (showSevenLogin())
         {

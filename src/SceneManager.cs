@@ -11,6 +11,8 @@ public class SceneManager : MonoBehaviour
     public static SceneManager Instance;
 
     public Transform playerBitthPoint;
+    // The level's left and right doors, the camera's limits.
+    public Transform[] doorTFs;
 
     /// <summary>
     /// The Player in control now: the hero, or the pet while the pet is in use.
@@ -36,6 +38,7 @@ public class SceneManager : MonoBehaviour
     void Awake()
     {
         Instance = this;
+        LevelManger.Instance.doorTFs = doorTFs;
     }
 
     /// <summary>

@@ -1,4 +1,4 @@
-// Stands in for the company SDK: the month gift. None is on sale; only SdkTest.MonthGiftResult reports one.
+// Stands in for the company SDK: the month gift. None is on sale; only a test's SdkTest.MonthGiftOnSale or MonthGiftResult makes one.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -56,7 +56,7 @@ public static class LMonthGiftManager
 
 	public static bool GetHasMonthGift()
 	{
-		return hasBuy;
+		return hasBuy || SdkTest.MonthGiftOnSale;
 	}
 
 	public static bool GetIsMonthGiftHasBuy()
@@ -76,10 +76,12 @@ public static class LMonthGiftManager
 		Report(false, false);
 	}
 
+	// Bought only when one is on sale and a test lets purchases succeed.
 	public static void OnBuyMonthGiftButtonClick()
 	{
-		Debug.Log("[SDK] no month gift on sale");
-		Report(false, false);
+		bool paid = SdkTest.MonthGiftOnSale && SdkTest.PaySucceeds;
+		Debug.Log(hasBuy || SdkTest.MonthGiftOnSale ? "[SDK] month gift " + (paid ? "bought" : "unpaid") : "[SDK] no month gift on sale");
+		Report(paid, paid);
 	}
 
 	internal static void Report(bool result, bool isBuy)

@@ -9,6 +9,8 @@ public static class SdkTest
 	public static bool PaySucceeds;
 	// The next ad finishes (one ad only).
 	public static bool AdFinishes;
+	// A month gift is on sale (not yet bought) while true.
+	public static bool MonthGiftOnSale;
 
 	// What the platform clipboard holds.
 	public static string Clipboard
@@ -37,6 +39,7 @@ public static class SdkTest
 	{
 		PaySucceeds = false;
 		AdFinishes = false;
+		MonthGiftOnSale = false;
 		SdkLoop.Clear();
 		LGameEventDispatcher.Clear();
 		LJoymeng.Reset();

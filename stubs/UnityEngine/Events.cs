@@ -20,9 +20,18 @@ namespace UnityEngine.Events
 		public void Invoke()
 		{
 			foreach (var p in persistent.ToArray())
-				if (p.Key) p.Key.GetType().GetMethod(p.Value, System.Type.EmptyTypes).Invoke(p.Key, null);
+				if (p.Key) Call(p.Key, p.Value);
 			foreach (UnityAction call in listeners.ToArray())
 				call();
+		}
+
+		// "Handler" or, for a call with a static int argument, "Handler(2)".
+		static void Call(Object target, string handler)
+		{
+			int i = handler.IndexOf('(');
+			if (i < 0) { target.GetType().GetMethod(handler, System.Type.EmptyTypes).Invoke(target, null); return; }
+			target.GetType().GetMethod(handler.Substring(0, i), new[] { typeof(int) })
+				.Invoke(target, new object[] { int.Parse(handler.Substring(i + 1, handler.Length - i - 2)) });
 		}
 	}
 }

@@ -155,7 +155,17 @@ namespace UnityEngine
 			{
 				if (p.Name == "$children" && target is Component owned)
 				{
-					foreach (var x in p.Value.EnumerateArray()) AddChild(owned.gameObject, x.GetString());
+					foreach (var x in p.Value.EnumerateArray())
+					{
+						if (x.ValueKind != JsonValueKind.Object) { AddChild(owned.gameObject, x.GetString()); continue; }
+						// {"path:Comp": {field: value}}: that child's own inspector values.
+						foreach (var y in x.EnumerateObject()) AddChild(owned.gameObject, y.Name, y.Value);
+					}
+					continue;
+				}
+				if (p.Name == "$inactive" && target is Component hidden)
+				{
+					foreach (var x in p.Value.EnumerateArray()) { AddChild(hidden.gameObject, x.GetString()); hidden.transform.Find(x.GetString()).go.activeSelfFlag = false; }
 					continue;
 				}
 				if (p.Name == "$onClick" && target is Component wired)
@@ -166,7 +176,9 @@ namespace UnityEngine
 				var f = FindField(target.GetType(), p.Name);
 				if (f != null)
 				{
-					f.SetValue(target, FromJson(p.Value, f.FieldType, f.GetValue(target), p.Name, owner, depth));
+					object before = f.GetValue(target);
+					f.SetValue(target, FromJson(p.Value, f.FieldType, before, p.Name, owner, depth));
+					DropBlank(before, f.GetValue(target), owner, p.Name);
 					continue;
 				}
 				var pi = target.GetType().GetProperty(p.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
@@ -177,8 +189,8 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>"$children" entries: "path/to/child" or "path/to/child:Image,Button" (component classes by name).</summary>
-		static void AddChild(GameObject owner, string spec)
+		/// <summary>"$children" entries: "path/to/child" or "path/to/child:Image,Button" (component classes by name), or {"path:Comp": {values}}.</summary>
+		static void AddChild(GameObject owner, string spec, JsonElement? values = null)
 		{
 			string[] parts = spec.Split(':');
 			Transform t = owner.transform;
@@ -192,17 +204,31 @@ namespace UnityEngine
 			{
 				Type ct = EngineType(tn.Trim()) ?? Resources.GameComponentType(tn.Trim());
 				if (ct == null) { Debug.LogWarning("Settings: no component class " + tn); continue; }
-				if (!(t.go.GetComponent(ct) is null)) continue;
-				var c = t.go.AddComponent(ct);
-				if (!IsLibrary(ct)) { Fill(c); ApplySettings(c); }
+				var c = t.go.GetComponent(ct);
+				if (c is null)
+				{
+					c = t.go.AddComponent(ct);
+					if (!IsLibrary(ct)) { Fill(c); ApplySettings(c); }
+				}
+				if (values.HasValue) ApplyJson(c, values.Value, t.go, 0);
 			}
 		}
 
-		/// <summary>"$onClick": {"path/to/button": "Handler"}: the button's persistent onClick call to the component's public handler.</summary>
+		/// <summary>The blank child Fill made for a field that the settings point elsewhere is no part of the prefab: it goes.</summary>
+		static void DropBlank(object before, object now, GameObject owner, string name)
+		{
+			var g = before is GameObject bg ? bg : (before as Component)?.go;
+			var n = now is GameObject ng ? ng : (now as Component)?.go;
+			if (g is null || ReferenceEquals(g, n) || !ReferenceEquals(g.transform.parentT, owner.transform) || g.name != name || g.transform.children.Count > 0) return;
+			Activation.DestroyTree(g);
+		}
+
+		/// <summary>"$onClick": {"path/to/button": "Handler"} or "Handler(2)" (an int argument): the button's persistent onClick call to the component's public handler.</summary>
 		static void AddClick(Component target, string path, string handler)
 		{
 			AddChild(target.gameObject, path + ":Button");
-			if (target.GetType().GetMethod(handler, Type.EmptyTypes) == null) { Debug.LogWarning("Settings: " + target.GetType().Name + " has no handler " + handler); return; }
+			int arg = handler.IndexOf('(');
+			if ((arg < 0 ? target.GetType().GetMethod(handler, Type.EmptyTypes) : target.GetType().GetMethod(handler.Substring(0, arg), new[] { typeof(int) })) == null) { Debug.LogWarning("Settings: " + target.GetType().Name + " has no handler " + handler); return; }
 			target.transform.Find(path).GetComponent<UI.Button>().onClick.persistent.Add(new KeyValuePair<Object, string>(target, handler));
 		}
 
@@ -257,7 +283,7 @@ namespace UnityEngine
 			if (IsRef(ft))
 			{
 				string n = e.ValueKind == JsonValueKind.String ? e.GetString() : name;
-				var found = owner.transform.Find(n);
+				var found = n == ".." ? owner.transform.parent : owner.transform.Find(n);
 				object r = found is null ? null : ft == typeof(GameObject) ? found.go : (object)found.go.GetComponent(ft);
 				if (r is null && e.ValueKind == JsonValueKind.String && !IsLibrary(ft) && PlayerLoop.Find(n, false)?.GetComponent(ft) is Component sc) return sc;
 				r ??= MakeChild(ft, n, owner, depth);

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.UI: Graphic, Text, Image, RawImage, Button, Toggle, InputField and CanvasScaler, holding their values.
+// Stand-in for UnityEngine.UI: Graphic, Text, Image, RawImage, Button, Toggle, ToggleGroup, InputField and CanvasScaler, holding their values.
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
@@ -62,12 +62,36 @@ namespace UnityEngine.UI
 
 	public class Toggle : MonoBehaviour, IPointerClickHandler
 	{
-		public bool isOn { get; set; }
+		internal bool on;
+
+		// The prefab's group: turning one of its toggles on turns the others off.
+		public ToggleGroup group { get; set; }
+
+		public bool isOn
+		{
+			get { return on; }
+			set
+			{
+				on = value;
+				if (on && group != null) group.NotifyToggleOn(this);
+			}
+		}
 
 		public virtual void OnPointerClick(PointerEventData eventData)
 		{
-			if (isActiveAndEnabled)
+			if (isActiveAndEnabled && !(on && group != null && !group.allowSwitchOff))
 				isOn = !isOn;
+		}
+	}
+
+	public class ToggleGroup : MonoBehaviour
+	{
+		public bool allowSwitchOff { get; set; }
+
+		internal void NotifyToggleOn(Toggle toggle)
+		{
+			foreach (var t in transform.root.GetComponentsInChildren<Toggle>(true))
+				if (t != toggle && t.group == this) t.on = false;
 		}
 	}
 

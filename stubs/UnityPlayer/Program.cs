@@ -16,7 +16,7 @@ public static class UnityPlayer
 	public static void RegisterScenes()
 	{
 		PlayerLoop.RegisterScene(FirstScene, typeof(DontDestroy), typeof(UIStart), typeof(SoundManager), typeof(EnargyManager),
-			typeof(Canvas3DManager), typeof(LoadMain));
+			typeof(Canvas3DManager), typeof(ImageManager), typeof(LoadMain));
 		PlayerLoop.RegisterChildren(FirstScene, typeof(DontDestroy), typeof(InitSet), typeof(ShowGiftBox));
 		PlayerLoop.RegisterScene("UI", typeof(GameManager), typeof(SelectManager), typeof(SelectGroundCamera));
 		PlayerLoop.RegisterChildren("UI", typeof(GameManager), typeof(DataManager));
@@ -24,7 +24,7 @@ public static class UnityPlayer
 		PlayerLoop.RegisterChildren("Data", typeof(PlayerManager), typeof(LevelManger));
 		PlayerLoop.RegisterScene("Clear");
 		// Any other name is a chapter scene.
-		PlayerLoop.RegisterScene("*", typeof(SceneManager), typeof(CameraManager), typeof(Player), typeof(Pet), typeof(StoryDialogMgr));
+		PlayerLoop.RegisterScene("*", typeof(SceneManager), typeof(CameraManager), typeof(Player), typeof(StoryDialogMgr));
 	}
 
 	/// <summary>Loads the first scene and runs frames until the main menu shows (at most a minute of game time).</summary>
@@ -95,6 +95,10 @@ public static class UnityPlayer
 				Console.WriteLine(Click(line.Substring(line.IndexOf(' ') + 1).Trim()) ? "clicked " + parts[1] : "no active object or handler named " + parts[1]);
 				PlayerLoop.RunSeconds(1f);
 				break;
+			case "copy":
+				// Text the user copied elsewhere: the device clipboard the SDK reads.
+				SdkTest.Clipboard = parts.Length < 2 ? "" : line.Substring(line.IndexOf(' ') + 1).Trim();
+				break;
 			case "type":
 				if (parts.Length < 3) { Console.WriteLine("usage: type NAME TEXT"); break; }
 				var go = PlayerLoop.FindActive(parts[1]);
@@ -104,7 +108,7 @@ public static class UnityPlayer
 				PlayerLoop.Frame();
 				break;
 			default:
-				Console.WriteLine("commands: click NAME, wait SECONDS, type NAME TEXT, screen, quit");
+				Console.WriteLine("commands: click NAME, wait SECONDS, type NAME TEXT, copy TEXT, screen, quit");
 				break;
 		}
 		return true;
@@ -159,6 +163,10 @@ public static class UnityPlayer
 			var buttons = panel.GetComponentsInChildren<Button>().Select(b => b.name).Distinct().ToList();
 			if (buttons.Count > 0) sb.Append("  buttons: ").Append(string.Join(", ", buttons)).Append('\n');
 		}
+		// The floating word tips shown over every screen.
+		foreach (var root in PlayerLoop.Roots)
+			foreach (var tip in root.GetComponentsInChildren<ShowWordTips>())
+				if (tip.wordTip != null && !string.IsNullOrEmpty(tip.wordTip.text)) sb.Append("[tip] ").Append(tip.wordTip.text).Append('\n');
 		return sb.ToString();
 	}
 }

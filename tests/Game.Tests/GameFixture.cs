@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -12,6 +13,17 @@ public abstract class GameTest : IDisposable
 	{
 		Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS_DIR", Path.Combine(Path.GetTempPath(), "game-tests-prefs"));
 		PlayerLoop.Reset();
+		ResetGameStatics();
+	}
+
+	/// <summary>The game's plain C# singletons and pause count are static: a new player process starts them afresh, so each test does too.</summary>
+	static void ResetGameStatics()
+	{
+		foreach (var t in typeof(UIManager).Assembly.GetTypes())
+			if (t.BaseType != null && t.BaseType.IsGenericType && t.BaseType.GetGenericTypeDefinition() == typeof(Singleton<>))
+				t.BaseType.GetField("instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+		typeof(TimeScale).GetField("pauseNum", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, 0);
+		typeof(TimeScale).GetField("normalTimeScale", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, 1f);
 	}
 
 	/// <summary>Boots the game as the player stand-in does, to the main menu.</summary>
