@@ -17,10 +17,10 @@ public static class Tool
     }
 
     /// <summary>
-    /// Runs action after delayTime seconds on owner's coroutines: scaled time by default, real time
-    /// when isRealTime is set (so it also fires while timeScale is 0). Stops with the owner.
+    /// Runs action after delayTime seconds on owner's coroutines: real time by default (so it also
+    /// fires while a popup holds timeScale at 0), scaled time when isRealTime is false. Stops with the owner.
     /// </summary>
-    public static Coroutine SetCoroutine<T>(T owner, Action action, float delayTime, bool isRealTime = false) where T : MonoBehaviour
+    public static Coroutine SetCoroutine<T>(T owner, Action action, float delayTime, bool isRealTime = true) where T : MonoBehaviour
     {
         return owner.StartCoroutine(DelayAction(action, delayTime, isRealTime));
     }

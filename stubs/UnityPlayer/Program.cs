@@ -43,8 +43,12 @@ public static class UnityPlayer
 		return open.Contains("PanelMain") && !open.Contains("PanelLoading");
 	}
 
+	/// <summary>`wait` keeps the wall clock's pace in the program; tests run frames unpaced.</summary>
+	public static bool RealTime;
+
 	public static int Main(string[] args)
 	{
+		RealTime = true;
 		AndroidJavaClass.OnExit = () => { PlayerLoop.Quit(); Environment.Exit(0); };
 		Boot();
 		if (!Console.IsInputRedirected) Console.WriteLine(Screen());
@@ -88,7 +92,14 @@ public static class UnityPlayer
 			case "wait":
 				float s;
 				if (parts.Length < 2 || !float.TryParse(parts[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out s)) s = 1f;
-				PlayerLoop.RunSeconds(s);
+				var wallEnd = DateTime.UtcNow.AddSeconds(RealTime ? s : 0);
+				for (int i = 0; i < (int)Math.Round(s / PlayerLoop.DeltaTime) && !PlayerLoop.QuitRequested; i++)
+				{
+					PlayerLoop.Frame();
+					// Frames keep the wall clock's pace, as the engine's player does, so real-clock timers (stamina) run too.
+					var due = wallEnd.AddSeconds(-(s - (i + 1) * PlayerLoop.DeltaTime)) - DateTime.UtcNow;
+					if (RealTime && due > TimeSpan.Zero) System.Threading.Thread.Sleep(due);
+				}
 				break;
 			case "click":
 				if (parts.Length < 2) { Console.WriteLine("usage: click NAME"); break; }

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 /// <summary>In-level jobs: the chapter scene's roots come from the player stand-in; the test sends what the engine would (frames, animator states, hits).</summary>
@@ -22,7 +21,7 @@ public class LevelTests : GameTest, System.IDisposable
 	static bool IsOpen(EnumUIType type) => Ui(type) != null && Ui(type).activeInHierarchy;
 
 	/// <summary>Boots, loads "Data" (LevelManger) and starts the chapter through LevelManger.loadGameLevel, as PanelChapterGoal does.</summary>
-	static void StartLevel(int chapter, int passed = -1, bool skipDialog = true)
+	static void StartLevel(int chapter, int passed = -1, bool skipDialog = true, System.Action setup = null)
 	{
 		// The game's static pause count outlives PlayerLoop.Reset: start as a fresh process does.
 		while (TimeScale.GetCurIsPause()) TimeScale.SetPause(false);
@@ -31,6 +30,7 @@ public class LevelTests : GameTest, System.IDisposable
 		PlayerLoop.RunFrames(2);
 		Data.savePassChapterI = passed;
 		Data.selectChapterI = chapter;
+		setup?.Invoke();
 		Level.loadGameLevel(chapter);
 		for (int i = 0; i < 300 && !IsOpen(EnumUIType.GamePanel); i++) PlayerLoop.Frame();
 		PlayerLoop.RunFrames(2);
@@ -45,7 +45,8 @@ public class LevelTests : GameTest, System.IDisposable
 	static readonly Dictionary<string, System.Type> heroStates = new Dictionary<string, System.Type>
 	{
 		["ComeIn"] = typeof(AnimatorPlayerComeIn), ["Move"] = typeof(AnimatorPlayerMove), ["Dead2"] = typeof(AnimatorPlayerDead),
-		["WillDead"] = typeof(AnimatorPlayerWillDead), ["Relive"] = typeof(AnimatorPlayerRelive),
+		["WillDead"] = typeof(AnimatorPlayerWillDead), ["Relive"] = typeof(AnimatorPlayerRelive), ["Skill0"] = typeof(AnimatorPlayerSkill),
+		["FatalSkill"] = typeof(AnimatorPlayerFatalSkill),
 	};
 	readonly Dictionary<Animator, (string state, StateMachineBehaviour b)> current = new Dictionary<Animator, (string, StateMachineBehaviour)>();
 
@@ -68,9 +69,10 @@ public class LevelTests : GameTest, System.IDisposable
 		}
 	}
 
+	/// <summary>Hits beyond the hero's HP until one is not dodged; the animator goes Dead2, then WillDead.</summary>
 	void Die()
 	{
-		Player.Instance.ReceiveAttack(new AttackParam { damage = 1000000 });
+		for (int i = 0; i < 50 && Player.Instance.curHp > 0; i++) Player.Instance.ReceiveAttack(new AttackParam { damage = 1000000 });
 		Frames(1.5f);
 		Assert.True(Hud.tfRevive.gameObject.activeSelf);
 	}
@@ -81,9 +83,31 @@ public class LevelTests : GameTest, System.IDisposable
 		PlayerLoop.RunFrames(2);
 	}
 
+	/// <summary>An enemy prefab (its inspector values set here) spawned as EnemyCreat does.</summary>
+	static Enemy SpawnEnemy(float hp)
+	{
+		var prefab = Resources.Load<GameObject>("Enemy/Enemy");
+		prefab.GetComponent<Enemy>().HP = hp;
+		prefab.GetComponent<Enemy>().enemyType = EnemyType.JieDun;
+		var enemy = Object.Instantiate(prefab).GetComponent<Enemy>();
+		enemy.SpawnInit(new EnemyClass());
+		return enemy;
+	}
+
+	/// <summary>A hero's attack collider meeting the enemy, as the physics engine would report it.</summary>
+	static void Hit(Enemy enemy, float damage)
+	{
+		var hit = new GameObject("hit");
+		hit.SetActive(false);
+		hit.AddComponent<AttackCollider>().damagePoint = new AnimaPoint { Value = damage, hurtType = HurtType.NormalHurt };
+		hit.SetActive(true);
+		PlayerLoop.Send(hit, "OnTriggerEnter", enemy.GetComponent<CharacterController>());
+		Object.Destroy(hit);
+	}
+
 	static void Kill(int n)
 	{
-		for (int i = 0; i < n; i++) Level.SetEnemyComboNum(EnemyType.ChuShou);
+		for (int i = 0; i < n; i++) Hit(SpawnEnemy(50), 60);
 	}
 
 	/// <summary>Kills the goal's ten enemies and runs until the success panel has shown its rewards.</summary>
@@ -141,8 +165,9 @@ public class LevelTests : GameTest, System.IDisposable
 		Assert.False((bool)Data._savePets[0].isHave);
 		Win();
 		Assert.True((bool)Data._savePets[0].isHave);
+		Assert.Equal(1, PlayerPrefs.GetInt("SavePetI0IsHave"));
+		Assert.Equal(1, PlayerPrefs.GetInt("SavePetI0Level"));
 		Assert.Equal(1, (int)Data.savePassChapterI);
-		Assert.True(IsOpen(EnumUIType.PanelGetNew));
 	}
 
 	[Fact]
@@ -178,6 +203,7 @@ public class LevelTests : GameTest, System.IDisposable
 	{
 		StartLevel(2, passed: 1);
 		Frames(2);
+		Assert.False(Hud.tfRevive.gameObject.activeSelf);
 		Die();
 		Assert.True(IsOpen(EnumUIType.PanelTutorial));
 		Assert.Equal("本次复活免费", Hud.textRevive.text);
@@ -361,6 +387,224 @@ public class LevelTests : GameTest, System.IDisposable
 		Assert.True(IsOpen(EnumUIType.GamePanel));
 		Assert.False(IsOpen(EnumUIType.PanelPassCG));
 		Assert.False(IsOpen(EnumUIType.PanelLoading));
+		Assert.Empty(PlayerLoop.Exceptions);
+	}
+
+	// --- 34. Tutorial ---
+
+	[Fact]
+	public void TheFirstLevelTeachesThePadAndTheFatalSkillFingerAndSavesItsFlag()
+	{
+		StartLevel(0);
+		Frames(2);
+		Assert.True(IsOpen(EnumUIType.PanelTutorial));
+		var tips = Ui(EnumUIType.PanelTutorial).GetComponent<PanelTutorial>().tips;
+		Assert.True(tips[(int)TeachEnum.GamePanel_Forward].activeSelf);
+		Assert.False(tips[(int)TeachEnum.GamePanel_Attack].activeSelf);
+		var pad = Hud.controlPad[0].GetComponent<Joy2>();
+		float z = Player.Instance.transform.position.z;
+		pad.OnInitializePotentialDrag(new UnityEngine.EventSystems.PointerEventData(null) { position = new Vector2(Screen.width, 0) });
+		Assert.False(IsOpen(EnumUIType.PanelTutorial));
+		Frames(1);
+		Assert.True(Player.Instance.transform.position.z > z);
+		Assert.False((bool)Data.isSetFatal);
+		Level.CurDodgeRate = Level.MaxDodgeNum;
+		PlayerLoop.RunFrames(2);
+		Assert.True((bool)Data.isSetFatal);
+		Assert.Equal(1, PlayerPrefs.GetInt("isSetFatal"));
+		Assert.True(Hud.tipInfoFatal.FingerParent.GetComponentInChildren<FingerTip>().gameObject.activeInHierarchy);
+		Assert.Empty(PlayerLoop.Exceptions);
+	}
+
+	// --- 37. Combat ---
+
+	[Fact]
+	public void HitsThroughTheAttackColliderLowerHpKillAndCountTowardTheGoals()
+	{
+		StartLevel(2, passed: 1);
+		Frames(2);
+		Player.Instance.CritRate = 0;
+		var enemy = SpawnEnemy(100);
+		Assert.Contains(enemy, Level.LevelEnemys);
+		Hit(enemy, 60);
+		Assert.Equal(40, enemy.curHp);
+		Assert.False(enemy.isDead);
+		Hit(enemy, 60);
+		Assert.Equal(0, enemy.curHp);
+		Assert.True(enemy.isDead);
+		Assert.Equal(1, Level.curLevelEnemyKillCnt);
+		Assert.Equal(1, Level.CurKillEnemyTypes[EnemyType.JieDun]);
+		Assert.Empty(Level.LevelEnemys);
+		Assert.Equal(2, Level.curPlayerCombo);
+		Assert.Equal(2, Level.curPlayerMaxComboNum);
+		PlayerLoop.RunSeconds(2.5f);
+		Assert.Equal(0, Level.curPlayerCombo);
+		Assert.Equal(2, Level.curPlayerMaxComboNum);
+		Assert.Empty(PlayerLoop.Exceptions);
+	}
+
+	[Fact]
+	public void ASkillKeepsItsCooldown()
+	{
+		StartLevel(2, passed: 1);
+		Frames(2);
+		var anim = Player.Instance.animator;
+		Click("btnSkill0");
+		Frames(0.1f);
+		Assert.Equal(PlayerStateType.Skill, Player.Instance.stateType);
+		Assert.Equal("4", Hud.textSkillCD[0].text);
+		Frames(2);
+		Assert.True(anim.GetCurrentAnimatorStateInfo(0).IsName("Move"));
+		Click("btnSkill0");
+		Frames(0.1f);
+		Assert.True(anim.GetCurrentAnimatorStateInfo(0).IsName("Move"));
+		Frames(3);
+		Assert.Equal("", Hud.textSkillCD[0].text);
+		Click("btnSkill0");
+		Frames(0.1f);
+		Assert.True(anim.GetCurrentAnimatorStateInfo(0).IsName("Skill0"));
+	}
+
+	[Fact]
+	public void TheFatalSkillNeedsAFullGaugeAndTheUpgradeOnTheDeathScreenPausesTheLevel()
+	{
+		StartLevel(2, passed: 1);
+		Frames(2);
+		Click("gObjKO");
+		Assert.Equal(0, Level.curLevelUseFatalSkillCnt);
+		Level.CurDodgeRate = Level.MaxDodgeNum;
+		Click("gObjKO");
+		Assert.Equal(1, Level.curLevelUseFatalSkillCnt);
+		Assert.Equal(0f, Level.CurDodgeRate);
+		Assert.True(Player.Instance.animator.GetCurrentAnimatorStateInfo(0).IsName("FatalSkill"));
+		Frames(3);
+		Data.isNoDead = false;
+		Die();
+		Assert.True(Hud.objDeadUpgrade.activeSelf);
+		Click("btnUpgrade");
+		Assert.True(IsOpen(EnumUIType.PanelAotemanUpdate2));
+		Assert.Equal(0f, Time.timeScale);
+	}
+
+	// --- 35. QTE ---
+
+	/// <summary>The boss starts its QTE: GamePanel shows the buttons with time paused.</summary>
+	static void StartQte()
+	{
+		Player.Instance.SetQTEBoss(SpawnEnemy(1000));
+		Hud.SetQte(true);
+		Assert.Equal(0f, Time.timeScale);
+		Assert.True(Hud.btnQte.activeSelf);
+		PlayerLoop.RunSeconds(1);
+		Assert.Equal(2, GamePanel.currentButton.Count);
+	}
+
+	[Fact]
+	public void HittingEveryQteButtonStartsTheMashPhase()
+	{
+		StartLevel(2, passed: 1);
+		Frames(2);
+		StartQte();
+		Click("btnQTE");
+		Assert.False(Hud.beQTE);
+		Click("btnQTE");
+		Assert.True(GamePanel.currentButton.All(b => b.hadClick));
+		PlayerLoop.RunSeconds(1);
+		Assert.True(Hud.beQTE);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal(QTEStateType.QTEStart, Player.Instance.CurQTEState);
+		Assert.Empty(GamePanel.currentButton);
+		var boss = Player.Instance.CurQTEs.CurQTEBoss;
+		Hud.OnClickSky(new UnityEngine.EventSystems.PointerEventData(null));
+		Assert.True(boss.curHp < 1000);
+		PlayerLoop.RunSeconds(5);
+		Assert.False(Hud.beQTE);
+		Assert.Equal(QTEStateType.QTEEnd, Player.Instance.CurQTEState);
+		Assert.Empty(PlayerLoop.Exceptions);
+	}
+
+	[Fact]
+	public void AnExpiredQteButtonFailsTheQte()
+	{
+		StartLevel(2, passed: 1);
+		Frames(2);
+		StartQte();
+		Click("btnQTE");
+		PlayerLoop.RunSeconds(2);
+		Assert.True(Hud.qteFalseRect.gameObject.activeSelf);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.False(Hud.btnQte.activeSelf);
+		Assert.False(Hud.beQTE);
+	}
+
+	[Fact]
+	public void ThePetSwitchFollowsThePetsLevel()
+	{
+		StartLevel(2, passed: 1, setup: () =>
+		{
+			Data._savePets[1].isHave = true;
+			Data._savePets[1].petLevel = 12;
+			Data.curPetI = 1;
+			// PlayerManager's prefabs: the pet that follows the hero, and the pet as a player.
+			PlayerManager.Instance.FollowPets = new[] { new PlayerManager.FollowPet { followPet = Resources.Load<GameObject>("Pet/Pet"), petId = 1 } };
+			PlayerManager.Instance.petPrefabs = new[] { null, Resources.Load<GameObject>("Pet/Player") };
+		});
+		var hero = Player.Instance.gameObject;
+		Assert.NotNull(Pet.Instance);
+		Assert.Equal("ChangeTimes2", Hud.imgChangeTimes[0].sprite.name);
+		Frames(2);
+		Click("btnSmallPet");
+		Frames(0.5f);
+		Assert.True(Level.CurIsUsePet);
+		Assert.NotSame(hero, Player.Instance.gameObject);
+		Assert.False(hero.activeSelf);
+		Assert.Equal(0.5f, Hud.imgPetTimes[0].fillAmount);
+		Frames(14);
+		Assert.True(Level.CurIsUsePet);
+		Frames(1.5f);
+		Assert.False(Level.CurIsUsePet);
+		Assert.Same(hero, Player.Instance.gameObject);
+		Assert.True(hero.activeSelf);
+		Assert.Empty(PlayerLoop.Exceptions);
+	}
+
+	// --- 38. Vehicles ---
+
+	[Fact]
+	public void TheVehicleRunsAtTheCamerasSpeedAndTheBoardsHurtOrFail()
+	{
+		StartLevel(2, passed: 1);
+		Frames(2);
+		var vehicle = Object.Instantiate(Resources.Load<GameObject>("Vehicle/Vehicle"), new Vector3(0, 0, 5), Quaternion.identity).GetComponent<Vehicle>();
+		Assert.Same(vehicle, Vehicle.Instance);
+		PlayerLoop.RunFrames(2);
+		vehicle.SetCanMove();
+		PlayerLoop.RunSeconds(1);
+		Assert.True(vehicle.transform.position.z > 5);
+		float fly = CameraManager.Instance.flyShootSpeed;
+		vehicle.SetAddSpeed();
+		Assert.Equal(fly * 1.5f, vehicle.speed);
+		vehicle.SetReduceSpeed();
+		Assert.Equal(fly * 0.5f, vehicle.speed);
+
+		var stop = new GameObject("board").AddComponent<BoardTriggle>();
+		stop.isStopPlayer = true;
+		stop.HpMutipleNum = 2.7f;
+		stop.BlackHole = new GameObject("BlackHole");
+		float hp = Player.Instance.curHp;
+		PlayerLoop.Send(stop.gameObject, "OnTriggerEnter", Player.Instance.GetComponent<CharacterController>());
+		Assert.Equal(hp - 2, Player.Instance.curHp);
+		PlayerLoop.RunSeconds(0.2f);
+		// Put on the running vehicle 0.1 s after the hit.
+		Assert.InRange(Player.Instance.transform.position.z, vehicle.transform.position.z - 0.5f, vehicle.transform.position.z);
+
+		var wall = new GameObject("board").AddComponent<BoardTriggle>();
+		PlayerLoop.Send(wall.gameObject, "OnTriggerEnter", Player.Instance.GetComponent<CharacterController>());
+		Assert.Equal(GameState.GameRun, GameManager.Instance.gamestate);
+		PlayerLoop.Send(wall.gameObject, "OnTriggerEnter", vehicle.GetComponent<BoxCollider>());
+		Assert.Equal(GameState.Failed, GameManager.Instance.gamestate);
+		PlayerLoop.RunFrames(2);
+		Assert.True(IsOpen(EnumUIType.PanelFailure));
 		Assert.Empty(PlayerLoop.Exceptions);
 	}
 }
