@@ -4,7 +4,7 @@ using System;
 namespace CodeStage.AntiCheat.ObscuredTypes
 {
 	[Serializable]
-	public struct ObscuredBool : IEquatable<ObscuredBool>
+	public struct ObscuredBool
 	{
 		private bool value;
 
@@ -21,21 +21,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 		public static implicit operator bool(ObscuredBool value)
 		{
 			return value.value;
-		}
-
-		public bool Equals(ObscuredBool other)
-		{
-			return value == other.value;
-		}
-
-		public override bool Equals(object obj)
-		{
-			return obj is ObscuredBool o ? value == o.value : obj is bool b && value == b;
-		}
-
-		public override int GetHashCode()
-		{
-			return value.GetHashCode();
 		}
 
 		public override string ToString()

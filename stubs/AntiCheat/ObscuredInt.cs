@@ -4,7 +4,7 @@ using System;
 namespace CodeStage.AntiCheat.ObscuredTypes
 {
 	[Serializable]
-	public struct ObscuredInt : IEquatable<ObscuredInt>
+	public struct ObscuredInt
 	{
 		private int value;
 
@@ -26,26 +26,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 		public static ObscuredInt operator ++(ObscuredInt input)
 		{
 			return new ObscuredInt(input.value + 1);
-		}
-
-		public static ObscuredInt operator --(ObscuredInt input)
-		{
-			return new ObscuredInt(input.value - 1);
-		}
-
-		public bool Equals(ObscuredInt other)
-		{
-			return value == other.value;
-		}
-
-		public override bool Equals(object obj)
-		{
-			return obj is ObscuredInt o ? value == o.value : obj is int i && value == i;
-		}
-
-		public override int GetHashCode()
-		{
-			return value.GetHashCode();
 		}
 
 		public override string ToString()

@@ -23,7 +23,7 @@ namespace DG.Tweening
 
 	public enum PathMode
 	{
-		Ignore, Full3D
+		Full3D = 1
 	}
 
 	public enum RotateMode

@@ -28,7 +28,7 @@ public static class LGameEventDispatcher
 		list.Add(listener);
 	}
 
-	public static void dispatchEvent(string eventName, object sender, LGameEvent e)
+	internal static void dispatchEvent(string eventName, object sender, LGameEvent e)
 	{
 		List<Action<object, LGameEvent>> list;
 		if (listeners.TryGetValue(eventName, out list))

@@ -7,14 +7,9 @@ public enum LPayReason
 
 public class LogData
 {
-	public LPayReason reason;
-	public int itemId;
-	public int count;
-	public int pageId;
-
 	public static LogData Get(LPayReason reason, int itemId, int count, int pageId)
 	{
-		return new LogData { reason = reason, itemId = itemId, count = count, pageId = pageId };
+		return new LogData();
 	}
 }
 

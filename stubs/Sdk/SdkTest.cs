@@ -35,7 +35,7 @@ public static class SdkTest
 
 	// Clears the SDK's static state (hooks, listeners, registered handler, queued answers); runs on
 	// PlayerLoop.Reset. PlayerPrefs are the engine's.
-	public static void Reset()
+	static void Reset()
 	{
 		PaySucceeds = false;
 		AdFinishes = false;

@@ -4,11 +4,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class AndroidJavaException : Exception
-	{
-		public AndroidJavaException(string message) : base(message) { }
-	}
-
 	public class AndroidJavaObject
 	{
 		static readonly Dictionary<string, object> answers = new Dictionary<string, object>();
@@ -23,7 +18,7 @@ namespace UnityEngine
 
 		static AndroidJavaObject() { PlayerLoop.OnReset += ResetStatic; }
 
-		public AndroidJavaObject(string className, params object[] args)
+		protected AndroidJavaObject(string className)
 		{
 			this.className = className;
 		}
@@ -37,7 +32,7 @@ namespace UnityEngine
 		}
 
 		// Back to the stand-in's own answers (getBlack 0) and no toasts; PlayerLoop.Reset calls it.
-		public static void ResetStatic()
+		static void ResetStatic()
 		{
 			answers.Clear();
 			Toasts.Clear();
@@ -73,9 +68,9 @@ namespace UnityEngine
 			throw NoSuch(methodName);
 		}
 
-		AndroidJavaException NoSuch(string methodName)
+		Exception NoSuch(string methodName)
 		{
-			return new AndroidJavaException("java.lang.NoSuchMethodError: no Android runtime for " + className + "." + methodName);
+			return new InvalidOperationException("java.lang.NoSuchMethodError: no Android runtime for " + className + "." + methodName);
 		}
 	}
 

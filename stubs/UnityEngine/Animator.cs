@@ -6,15 +6,13 @@ namespace UnityEngine
 {
 	public enum AnimatorUpdateMode
 	{
-		Normal,
-		AnimatePhysics,
-		UnscaledTime
+		Normal
 	}
 
 	public class Animator : Behaviour
 	{
 		// Behaviours a test attaches, returned by GetBehaviours in this order; the test calls their OnState* itself.
-		public List<StateMachineBehaviour> behaviours = new List<StateMachineBehaviour>();
+		readonly List<StateMachineBehaviour> behaviours = new List<StateMachineBehaviour>();
 
 		// Immutable, so that an Instantiate copy that shares it cannot change this animator's values.
 		ImmutableDictionary<string, object> parameters = ImmutableDictionary<string, object>.Empty;
@@ -22,12 +20,11 @@ namespace UnityEngine
 		float stateBaseTime;
 		float stateBaseClock;
 		float playSpeed = 1f;
-		AnimatorUpdateMode mode;
 
 		// Without clips every state is taken to last one second.
 		const float StateLength = 1f;
 
-		float Clock() { return mode == AnimatorUpdateMode.UnscaledTime ? Time.unscaledTime : Time.time; }
+		float Clock() { return Time.time; }
 
 		float CurrentNormalizedTime() { return stateBaseTime + (Clock() - stateBaseClock) * playSpeed / StateLength; }
 
@@ -43,11 +40,7 @@ namespace UnityEngine
 			set { Rebase(); playSpeed = value; }
 		}
 
-		public AnimatorUpdateMode updateMode
-		{
-			get { return mode; }
-			set { Rebase(); mode = value; stateBaseClock = Clock(); }
-		}
+		public AnimatorUpdateMode updateMode { get; set; }
 
 		public void Play(string stateName)
 		{
@@ -72,14 +65,9 @@ namespace UnityEngine
 			return new AnimatorStateInfo(state, CurrentNormalizedTime());
 		}
 
-		object Get(string name) { object v; parameters.TryGetValue(name, out v); return v; }
-
 		public void SetFloat(string name, float value) { parameters = parameters.SetItem(name, value); }
-		public float GetFloat(string name) { return Get(name) is float v ? v : 0f; }
 		public void SetInteger(string name, int value) { parameters = parameters.SetItem(name, value); }
-		public int GetInteger(string name) { return Get(name) is int v ? v : 0; }
 		public void SetBool(string name, bool value) { parameters = parameters.SetItem(name, value); }
-		public bool GetBool(string name) { return Get(name) is bool v && v; }
 
 		public T[] GetBehaviours<T>() where T : StateMachineBehaviour
 		{

@@ -7,7 +7,6 @@ namespace UnityEngine
 	public sealed class Camera : Behaviour
 	{
 		static readonly List<Camera> all = new List<Camera>();
-		float aspectSet = -1f;
 
 		public Camera() { all.Add(this); }
 
@@ -32,8 +31,7 @@ namespace UnityEngine
 
 		public float aspect
 		{
-			get { return aspectSet > 0f ? aspectSet : (float)Screen.width / Screen.height; }
-			set { aspectSet = value; }
+			get { return (float)Screen.width / Screen.height; }
 		}
 
 		// World to camera space (camera looks down -z, as in Unity).

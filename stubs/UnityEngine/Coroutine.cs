@@ -1,36 +1,29 @@
-// Stands in for part of the Unity engine: Coroutine, YieldInstruction, WaitForSeconds, WaitForEndOfFrame, AsyncOperation.
+// Stands in for part of the Unity engine: Coroutine, WaitForSeconds, WaitForEndOfFrame, AsyncOperation.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class YieldInstruction
-	{
-	}
-
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal readonly float seconds;
 
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public sealed class WaitForEndOfFrame : YieldInstruction
+	public sealed class WaitForEndOfFrame
 	{
 	}
 
-	public class AsyncOperation : YieldInstruction
+	public class AsyncOperation
 	{
 		internal int framesLeft;
 		internal bool done;
 		internal Action completed;
 
-		public AsyncOperation() { }
-
 		public bool isDone => done;
 		public float progress => done ? 1f : framesLeft >= AsyncFrames ? 0f : 0.9f * (AsyncFrames - framesLeft) / AsyncFrames;
-		public bool allowSceneActivation { get; set; } = true;
 
 		internal const int AsyncFrames = 3;
 
@@ -38,7 +31,7 @@ namespace UnityEngine
 		{
 			if (done) return;
 			if (framesLeft > 0) framesLeft--;
-			if (framesLeft <= 0 && allowSceneActivation)
+			if (framesLeft <= 0)
 			{
 				done = true;
 				completed?.Invoke();
@@ -46,7 +39,7 @@ namespace UnityEngine
 		}
 	}
 
-	public sealed class Coroutine : YieldInstruction
+	public sealed class Coroutine
 	{
 		enum Wait { None, NextFrame, Seconds, EndOfFrame, Child, Async }
 

@@ -162,14 +162,6 @@ namespace UnityEngine
 			return default;
 		}
 
-		public T[] GetComponentsInParent<T>(bool includeInactive)
-		{
-			var list = new List<T>();
-			for (Transform t = tr; !(t is null); t = t.parentT)
-				if (includeInactive || t.go.ActiveChain) list.AddRange(t.go.GetComponents<T>());
-			return list.ToArray();
-		}
-
 		public static GameObject Find(string name) => PlayerLoop.Find(name, true);
 
 		internal override void DestroyNow() => Activation.DestroyTree(this);

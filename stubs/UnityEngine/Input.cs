@@ -25,16 +25,11 @@ namespace UnityEngine
 
 	public enum TouchPhase
 	{
-		Began,
-		Moved,
-		Stationary,
-		Ended,
-		Canceled
+		Ended = 3
 	}
 
 	public enum KeyCode
 	{
-		None = 0,
 		Alpha1 = 49,
 		A = 97,
 		D = 100,

@@ -22,28 +22,12 @@ namespace UnityEngine
 			return c;
 		}
 
-		public void StopCoroutine(Coroutine routine) => routine?.Stop();
-
-		public void StopCoroutine(IEnumerator routine)
-		{
-			foreach (var c in coroutines.ToArray())
-				if (c.Routine == routine) c.Stop();
-		}
-
 		public void StopAllCoroutines()
 		{
 			foreach (var c in coroutines.ToArray()) c.Stop();
 		}
 
-		public void Invoke(string methodName, float time) => PlayerLoop.AddInvoke(this, methodName, time, -1f);
-
-		public void InvokeRepeating(string methodName, float time, float repeatRate) => PlayerLoop.AddInvoke(this, methodName, time, repeatRate);
-
-		public void CancelInvoke() => PlayerLoop.CancelInvoke(this, null);
-
-		public void CancelInvoke(string methodName) => PlayerLoop.CancelInvoke(this, methodName);
-
-		public bool IsInvoking(string methodName) => PlayerLoop.IsInvoking(this, methodName);
+		public void Invoke(string methodName, float time) => PlayerLoop.AddInvoke(this, methodName, time);
 
 		public static void print(object message) => Debug.Log(message);
 	}

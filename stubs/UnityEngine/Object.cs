@@ -21,7 +21,6 @@ namespace UnityEngine
 		public override string ToString() => name + " (" + GetType().FullName + ")";
 		public override bool Equals(object other) => ReferenceEquals(this, other) || other is null && destroyed;
 		public override int GetHashCode() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
-		public int GetInstanceID() => GetHashCode();
 
 		internal static bool IsNull(Object o) => o is null || o.destroyed;
 

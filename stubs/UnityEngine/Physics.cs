@@ -41,21 +41,12 @@ namespace UnityEngine
 
 	public struct Ray
 	{
-		public Ray(Vector3 origin, Vector3 direction)
-		{
-			this.origin = origin;
-			this.direction = direction.normalized;
-		}
-
-		public Vector3 origin { get; set; }
-		public Vector3 direction { get; set; }
+		public Ray(Vector3 origin, Vector3 direction) { }
 	}
 
 	public struct LayerMask
 	{
 		int mask;
-
-		public int value { get { return mask; } set { mask = value; } }
 
 		public static implicit operator int(LayerMask mask) { return mask.mask; }
 		public static implicit operator LayerMask(int intVal) { LayerMask m; m.mask = intVal; return m; }
@@ -73,14 +64,6 @@ namespace UnityEngine
 		public Vector3 size { get; set; } = Vector3.one;
 	}
 
-	public enum CollisionFlags
-	{
-		None = 0,
-		Sides = 1,
-		Above = 2,
-		Below = 4
-	}
-
 	public class CharacterController : Collider
 	{
 		public float height { get; set; } = 2f;
@@ -90,11 +73,10 @@ namespace UnityEngine
 		// No ground to touch: false unless a test sets it.
 		public bool isGrounded { get; set; }
 
-		public CollisionFlags Move(Vector3 motion)
+		public void Move(Vector3 motion)
 		{
 			if (enabled)
 				transform.position += motion;
-			return CollisionFlags.None;
 		}
 	}
 

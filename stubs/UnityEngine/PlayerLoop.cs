@@ -11,12 +11,11 @@ namespace UnityEngine
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
-		static readonly List<(MonoBehaviour mb, string method, float at, float repeat)> invokes = new List<(MonoBehaviour, string, float, float)>();
+		static readonly List<(MonoBehaviour mb, string method, float at)> invokes = new List<(MonoBehaviour, string, float)>();
 		static readonly List<(Object obj, float at)> destroys = new List<(Object, float)>();
 		static readonly List<AsyncOperation> loads = new List<AsyncOperation>();
 		static readonly Dictionary<string, Type[]> scenes = new Dictionary<string, Type[]>();
 		static readonly Dictionary<string, List<(Type parent, Type child)>> sceneChildren = new Dictionary<string, List<(Type, Type)>>();
-		static string pendingScene;
 
 		/// <summary>Raised once a frame after coroutines and before LateUpdate (DOTween ticks here).</summary>
 		public static event Action OnFrame;
@@ -40,7 +39,6 @@ namespace UnityEngine
 			invokes.Clear();
 			destroys.Clear();
 			loads.Clear();
-			pendingScene = null;
 			SceneName = null;
 			QuitRequested = false;
 			Time.Reset();
@@ -67,7 +65,6 @@ namespace UnityEngine
 
 		public static void LoadScene(string name)
 		{
-			pendingScene = null;
 			string key = scenes.ContainsKey(name) ? name : "*";
 			if (!scenes.TryGetValue(key, out var types))
 			{
@@ -100,8 +97,6 @@ namespace UnityEngine
 			foreach (var g in roots) g.activeSelfFlag = true;
 			foreach (var g in roots) Activation.Activate(g);
 		}
-
-		internal static void LoadSceneLater(string name) => pendingScene = name;
 
 		internal static AsyncOperation LoadSceneAsync(string name)
 		{
@@ -147,7 +142,6 @@ namespace UnityEngine
 					destroys.Remove(d);
 					if (!d.obj.destroyed) d.obj.DestroyNow();
 				}
-			if (pendingScene != null) LoadScene(pendingScene);
 			PlayerPrefs.Flush();
 		}
 
@@ -220,11 +214,7 @@ namespace UnityEngine
 
 		internal static void ScheduleDestroy(Object obj, float t) => destroys.Add((obj, Time.time + Math.Max(0f, t)));
 
-		internal static void AddInvoke(MonoBehaviour mb, string method, float time, float repeat) => invokes.Add((mb, method, Time.time + time, repeat));
-
-		internal static void CancelInvoke(MonoBehaviour mb, string method) => invokes.RemoveAll(i => ReferenceEquals(i.mb, mb) && (method == null || i.method == method));
-
-		internal static bool IsInvoking(MonoBehaviour mb, string method) => invokes.Exists(i => ReferenceEquals(i.mb, mb) && i.method == method);
+		internal static void AddInvoke(MonoBehaviour mb, string method, float time) => invokes.Add((mb, method, Time.time + time));
 
 		static void RunInvokes()
 		{
@@ -233,7 +223,6 @@ namespace UnityEngine
 				if (inv.at > Time.time || !invokes.Contains(inv)) continue;
 				invokes.Remove(inv);
 				if (inv.mb.destroyed) continue;
-				if (inv.repeat > 0f) invokes.Add((inv.mb, inv.method, inv.at + inv.repeat, inv.repeat));
 				Messages.Call(inv.mb, inv.method);
 			}
 		}

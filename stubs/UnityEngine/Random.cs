@@ -12,8 +12,6 @@ namespace UnityEngine
 			set { currentSeed = value; rng = new System.Random(value); }
 		}
 
-		public static void InitState(int s) { seed = s; }
-
 		internal static void Reset() { seed = 0; }
 
 		public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);

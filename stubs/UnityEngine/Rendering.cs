@@ -30,12 +30,6 @@ namespace UnityEngine
 			mainTextureOffset = source.mainTextureOffset;
 		}
 
-		public Color color
-		{
-			get { return GetColor("_Color"); }
-			set { SetColor("_Color", value); }
-		}
-
 		public Vector2 mainTextureOffset { get; set; }
 
 		public bool HasProperty(string name) { return colors.ContainsKey(name) || vectors.ContainsKey(name); }
@@ -69,7 +63,6 @@ namespace UnityEngine
 		public Material[] sharedMaterials
 		{
 			get { return (Material[])shared.Clone(); }
-			set { shared = value != null ? (Material[])value.Clone() : new Material[0]; }
 		}
 
 		// As in Unity, reading material(s) gives this renderer its own copies of the shared materials.
@@ -90,7 +83,6 @@ namespace UnityEngine
 				shared = m;
 				return (Material[])m.Clone();
 			}
-			set { sharedMaterials = value; }
 		}
 	}
 
@@ -125,8 +117,6 @@ namespace UnityEngine
 			playing = true;
 			startTime = Time.time;
 		}
-
-		public void Stop() { playing = false; }
 
 		public void Simulate(float t, bool withChildren, bool restart)
 		{

@@ -22,7 +22,6 @@ namespace UnityEngine
 		}
 
 		public string text => Encoding.UTF8.GetString(data);
-		public byte[] bytes => data;
 
 		public override string ToString() => text;
 	}

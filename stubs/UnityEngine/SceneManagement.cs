@@ -1,10 +1,7 @@
-// Stands in for part of the Unity engine: UnityEngine.SceneManagement (loading by name, as Application.LoadLevel does).
+// Stands in for part of the Unity engine: the UnityEngine.SceneManagement namespace that src's using lines name (src loads scenes through Application).
 namespace UnityEngine.SceneManagement
 {
-	public static class SceneManager
+	internal static class Placeholder
 	{
-		public static void LoadScene(string sceneName) => PlayerLoop.LoadSceneLater(sceneName);
-
-		public static AsyncOperation LoadSceneAsync(string sceneName) => PlayerLoop.LoadSceneAsync(sceneName);
 	}
 }

@@ -11,7 +11,6 @@ namespace UnityEngine
 		public static float unscaledDeltaTime { get; internal set; }
 		public static float realtimeSinceStartup => unscaledTime;
 		public static int frameCount { get; internal set; }
-		public static float fixedDeltaTime => PlayerLoop.DeltaTime;
 
 		public static float timeScale
 		{

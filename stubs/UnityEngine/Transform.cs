@@ -1,10 +1,9 @@
 // Stands in for part of the Unity engine: Transform (hierarchy, local and world placement).
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Transform parentT;
 		internal readonly List<Transform> children = new List<Transform>();
@@ -59,11 +58,9 @@ namespace UnityEngine
 		public Vector3 forward
 		{
 			get { return rotation * Vector3.forward; }
-			set { rotation = Quaternion.LookRotation(value); }
 		}
 
 		public Vector3 up => rotation * Vector3.up;
-		public Vector3 right => rotation * Vector3.right;
 
 		public Vector3 TransformPoint(Vector3 p)
 		{
@@ -78,7 +75,6 @@ namespace UnityEngine
 		}
 
 		public Vector3 TransformDirection(Vector3 d) => rotation * d;
-		public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
 
 		static Vector3 Inv(Vector3 s) => new Vector3(s.x == 0f ? 0f : 1f / s.x, s.y == 0f ? 0f : 1f / s.y, s.z == 0f ? 0f : 1f / s.z);
 
@@ -98,8 +94,6 @@ namespace UnityEngine
 		}
 
 		public void Rotate(Vector3 eulers) => localRotation = lrot * Quaternion.Euler(eulers);
-
-		public void LookAt(Vector3 worldPosition) => rotation = Quaternion.LookRotation(worldPosition - position);
 
 		public Transform parent
 		{
@@ -171,13 +165,6 @@ namespace UnityEngine
 
 		public Transform FindChild(string n) => Find(n);
 
-		public bool IsChildOf(Transform p)
-		{
-			for (Transform t = this; !(t is null); t = t.parentT)
-				if (ReferenceEquals(t, p)) return true;
-			return false;
-		}
-
 		public int GetSiblingIndex() => parentT is null ? PlayerLoop.RootIndex(go) : parentT.children.IndexOf(this);
 
 		public void SetSiblingIndex(int index)
@@ -189,8 +176,5 @@ namespace UnityEngine
 		}
 
 		public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-		public void SetAsFirstSibling() => SetSiblingIndex(0);
-
-		public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 	}
 }

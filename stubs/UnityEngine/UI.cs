@@ -79,15 +79,13 @@ namespace UnityEngine.UI
 
 		public virtual void OnPointerClick(PointerEventData eventData)
 		{
-			if (isActiveAndEnabled && !(on && group != null && !group.allowSwitchOff))
+			if (isActiveAndEnabled && !(on && group != null))
 				isOn = !isOn;
 		}
 	}
 
 	public class ToggleGroup : MonoBehaviour
 	{
-		public bool allowSwitchOff { get; set; }
-
 		internal void NotifyToggleOn(Toggle toggle)
 		{
 			foreach (var t in transform.root.GetComponentsInChildren<Toggle>(true))

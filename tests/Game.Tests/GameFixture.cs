@@ -16,8 +16,8 @@ public abstract class GameTest : IDisposable
 		ResetGameStatics();
 	}
 
-	/// <summary>The game's plain C# singletons and pause count are static: a new player process starts them afresh, so each test does too.</summary>
-	static void ResetGameStatics()
+	/// <summary>The game's plain C# singletons and pause count are static: a new player process starts them afresh, so each test (and each restart in a test) does too.</summary>
+	protected static void ResetGameStatics()
 	{
 		foreach (var t in typeof(UIManager).Assembly.GetTypes())
 			if (t.BaseType != null && t.BaseType.IsGenericType && t.BaseType.GetGenericTypeDefinition() == typeof(Singleton<>))

@@ -4,14 +4,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>In-level jobs: the chapter scene's roots come from the player stand-in; the test sends what the engine would (frames, animator states, hits).</summary>
-public class LevelTests : GameTest, System.IDisposable
+public class LevelTests : GameTest
 {
-	void System.IDisposable.Dispose()
-	{
-		while (TimeScale.GetCurIsPause()) TimeScale.SetPause(false);
-		Dispose();
-	}
-
 	static DataManager Data => DataManager.Instance;
 	static LevelManger Level => LevelManger.Instance;
 	static int Coins => Payment.Instance.GetItem(ItemIdEnum.JinBi).Count;
@@ -23,8 +17,6 @@ public class LevelTests : GameTest, System.IDisposable
 	/// <summary>Boots, loads "Data" (LevelManger) and starts the chapter through LevelManger.loadGameLevel, as PanelChapterGoal does.</summary>
 	static void StartLevel(int chapter, int passed = -1, bool skipDialog = true, System.Action setup = null)
 	{
-		// The game's static pause count outlives PlayerLoop.Reset: start as a fresh process does.
-		while (TimeScale.GetCurIsPause()) TimeScale.SetPause(false);
 		Boot();
 		PlayerLoop.LoadScene("Data");
 		PlayerLoop.RunFrames(2);
@@ -323,7 +315,7 @@ public class LevelTests : GameTest, System.IDisposable
 	// --- 32. Story dialogs ---
 
 	[Fact]
-	public void TheChapterStartDialogPausesShowsItsLinesAndNextEndsIt()
+	public void TheChapterStartDialogPausesShowsItsLinesNextEndsItAndTheControlSchemeChosenThenIsSaved()
 	{
 		StartLevel(0, skipDialog: false);
 		Assert.True(IsOpen(EnumUIType.PanelJuqing));
@@ -340,6 +332,12 @@ public class LevelTests : GameTest, System.IDisposable
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(IsOpen(EnumUIType.PanelChangeMode));
 		Assert.Equal(1, Data.controlKind);
+		Click("togCross");
+		Click("btnSure");
+		Assert.False(IsOpen(EnumUIType.PanelChangeMode));
+		Assert.Equal(2, PlayerPrefs.GetInt("controlKind"));
+		Assert.True(Hud.controlPad[1].activeSelf);
+		Assert.False(Hud.controlPad[0].activeSelf);
 		Assert.Empty(PlayerLoop.Exceptions);
 	}
 

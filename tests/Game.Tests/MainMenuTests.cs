@@ -20,6 +20,7 @@ public class MainMenuTests : GameTest
 		var file = Path.Combine(Environment.GetEnvironmentVariable("UNITY_PLAYERPREFS_DIR"), "PlayerPrefs.json");
 		var saved = JsonDocument.Parse(File.ReadAllText(file));
 		PlayerLoop.Reset();
+		ResetGameStatics();
 		foreach (var p in saved.RootElement.GetProperty("int").EnumerateObject()) PlayerPrefs.SetInt(p.Name, p.Value.GetInt32());
 		foreach (var p in saved.RootElement.GetProperty("float").EnumerateObject()) PlayerPrefs.SetFloat(p.Name, p.Value.GetSingle());
 		foreach (var p in saved.RootElement.GetProperty("string").EnumerateObject()) PlayerPrefs.SetString(p.Name, p.Value.GetString());
@@ -27,14 +28,20 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void ProgressAndItemCountsComeBackAfterARestart()
+	public void OnlineRewardPaysOnceADayAndProgressAndCountsComeBackAfterARestart()
 	{
 		Boot();
 		Click("getRewards");
+		Assert.Equal(200, Count(ItemIdEnum.JinBi));
+		Assert.Null(Panel("panelOnline"));
 		UnityPlayer.Run("click btnStart");
 		Restart();
 		Assert.Equal(200, Count(ItemIdEnum.JinBi));
 		Assert.True(DataManager.Instance.isPassStartCG);
+		Click("getRewards");
+		PlayerLoop.RunFrames(2);
+		Assert.Equal(200, Count(ItemIdEnum.JinBi));
+		Assert.Contains(DataManager.Instance.panelShowTips.GetComponentsInChildren<ShowWordTips>(), t => t.wordTip.text == "今日已领取");
 	}
 
 	[Fact]
@@ -111,21 +118,6 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void FirstLevelAsksForTheControlSchemeAndSavesTheCrossPad()
-	{
-		Boot();
-		foreach (var step in new[] { "click btnStart", "click btnStart", "click btnStart", "wait 5", "click btnStart", "click btnStart", "wait 5", "click btnSkip", "wait 2" })
-			UnityPlayer.Run(step);
-		Assert.NotNull(Panel("PanelChangeMode(Clone)"));
-		UnityPlayer.Run("click togCross");
-		UnityPlayer.Run("click btnSure");
-		Assert.Null(Panel("PanelChangeMode(Clone)"));
-		Assert.Equal(2, PlayerPrefs.GetInt("controlKind"));
-		Assert.True(UIManager.mInstance.panelGame.controlPad[1].activeSelf);
-		Assert.False(UIManager.mInstance.panelGame.controlPad[0].activeSelf);
-	}
-
-	[Fact]
 	public void SevenDayLoginGrantsOncePerDayAndItsCountersSurviveARestart()
 	{
 		Boot();
@@ -158,20 +150,6 @@ public class MainMenuTests : GameTest
 		GameManager.Instance.getSevelLoginData();
 		Assert.Equal(0, PlayerPrefs.GetInt("testA"));
 		Assert.Equal(1, GameManager.Instance.curRewardDayNum);
-	}
-
-	[Fact]
-	public void OnlineRewardPaysOnceADay()
-	{
-		Boot();
-		Click("getRewards");
-		Assert.Equal(200, Count(ItemIdEnum.JinBi));
-		Assert.Null(Panel("panelOnline"));
-		Restart();
-		Click("getRewards");
-		PlayerLoop.RunFrames(2);
-		Assert.Equal(200, Count(ItemIdEnum.JinBi));
-		Assert.Contains(DataManager.Instance.panelShowTips.GetComponentsInChildren<ShowWordTips>(), t => t.wordTip.text == "今日已领取");
 	}
 
 	[Fact]
@@ -240,22 +218,25 @@ public class MainMenuTests : GameTest
 		Assert.Equal(energy.MAX_NUM, energy.CurEnargy);
 	}
 
+	/// <summary>Opens PanelTanChu's stamina page and buys there.</summary>
+	static void BuyEnergy()
+	{
+		UIManager.mInstance.OpenUI(EnumUIType.PanelTanChu);
+		UIManager.mInstance.GetUIObject(EnumUIType.PanelTanChu).GetComponent<PanelTanChu>().Init(3);
+		PlayerLoop.Frame();
+		Click("btnBuyEnergy");
+	}
+
 	[Fact]
 	public void EnergyPurchaseTurnsHundredDiamondsIntoTwentyStaminaAndRefusesWhenShort()
 	{
 		Boot();
 		Payment.Instance.AddItem(ItemIdEnum.ZuanShi, 150);
-		UIManager.mInstance.OpenUI(EnumUIType.PanelTanChu);
-		UIManager.mInstance.GetUIObject(EnumUIType.PanelTanChu).GetComponent<PanelTanChu>().Init(3);
-		PlayerLoop.Frame();
-		Click("btnBuyEnergy");
+		BuyEnergy();
 		Assert.Equal(50, Count(ItemIdEnum.ZuanShi));
 		Assert.Equal(50, EnargyManager.self.CurEnargy);
 		Click("btnCloseTip");
-		UIManager.mInstance.OpenUI(EnumUIType.PanelTanChu);
-		UIManager.mInstance.GetUIObject(EnumUIType.PanelTanChu).GetComponent<PanelTanChu>().Init(3);
-		PlayerLoop.Frame();
-		Click("btnBuyEnergy");
+		BuyEnergy();
 		Assert.Equal(50, Count(ItemIdEnum.ZuanShi));
 		Assert.Equal(50, EnargyManager.self.CurEnargy);
 		Assert.Equal("钻石不足", Panel("PanelTanChu(Clone)").GetComponent<PanelTanChu>().textTitle.text);

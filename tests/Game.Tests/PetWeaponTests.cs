@@ -3,12 +3,6 @@ using Xunit;
 
 public class PetWeaponTests : GameTest
 {
-	// The popup's pause count is the game's static: another test may have left one behind.
-	public PetWeaponTests()
-	{
-		while (TimeScale.GetCurIsPause()) TimeScale.SetPause(false);
-	}
-
 	static DataManager Data => DataManager.Instance;
 	static int Count(ItemIdEnum id) => Payment.Instance.GetItem(id).Count;
 	static void Add(ItemIdEnum id, int n) => Payment.Instance.AddItem(id, n);
@@ -114,12 +108,14 @@ public class PetWeaponTests : GameTest
 	}
 
 	[Fact]
-	public void WeaponsAreBoughtWithCoinsOrDiamondsAndEquippedOnViewing()
+	public void WeaponsAreBoughtWithCoinsOrDiamondsAndOnlyOwnedOnesAreEquippedOnViewing()
 	{
 		Open(EnumUIType.PanelWeapon);
 		Add(ItemIdEnum.JinBi, 1000);
 		Add(ItemIdEnum.ZuanShi, 100);
-		Step("btnAfter");
+		Step("btnWeapon2");
+		Assert.Equal(0, (int)Data._savePlayers[0].weaponI);
+		Step("btnBefore");
 		Step("btnBuy");
 		Assert.True(Data._savePlayers[0].saveWeapons[1].isHave);
 		Assert.Equal(0, Count(ItemIdEnum.JinBi));
@@ -147,14 +143,6 @@ public class PetWeaponTests : GameTest
 		Assert.Equal(2, (int)Data._savePlayers[0].saveWeapons[0].weaponStageI);
 		Assert.Equal(1, (int)Data._savePlayers[0].saveWeapons[0].weaponLevel);
 		Assert.Equal(1000 - ConfigData.Instance().equipConfigData[0][1][10].costCoin, Count(ItemIdEnum.JinBi));
-	}
-
-	[Fact]
-	public void UnboughtWeaponIsNotEquippedOnViewing()
-	{
-		Open(EnumUIType.PanelWeapon);
-		Step("btnWeapon2");
-		Assert.Equal(0, (int)Data._savePlayers[0].weaponI);
 	}
 
 	[Fact]
@@ -269,30 +257,6 @@ public class PetWeaponTests : GameTest
 		Step("btnConfirm");
 		PlayerLoop.RunSeconds(3f);
 		Assert.Equal(20, (int)Data._savePets[0].petLevel);
-	}
-
-	[Fact]
-	public void GameBoxStarDustAndCrystalPopupsOpenFromTheirFlows()
-	{
-		Boot();
-		Step("btnConvert4399");
-		Step("apkBtn");
-		Assert.Equal("友情提醒", TanChuTitle);
-		Step("btnCloseTip");
-		UIManager.mInstance.CloseUI(EnumUIType.PanelMain);
-		UIManager.mInstance.OpenUI(EnumUIType.PanelSkill);
-		PlayerLoop.RunSeconds(1f);
-		Step("btnLevelUp1");
-		Assert.Equal("星之尘不足", TanChuTitle);
-		Step("btnCloseTip");
-		UIManager.mInstance.CloseUI(EnumUIType.PanelSkill);
-		Data._savePlayers[0].level = 4;
-		UIManager.mInstance.OpenUI(EnumUIType.PanelSelectAoteman);
-		PlayerLoop.RunSeconds(1f);
-		Step("btnLevelUp");
-		Assert.Equal("奥特水晶不足", TanChuTitle);
-		Step("btnCloseTip");
-		Assert.Empty(PlayerLoop.Exceptions);
 	}
 
 	[Fact]

@@ -24,6 +24,14 @@ public class ShopTests : GameTest
 
 	static void OpenGates(string kdTool = "com.selrobex.KdTool") => AndroidJavaClass.SetStaticAnswer(kdTool, "getBlack", 1);
 
+	/// <summary>Opens PanelGift on its VIP page (kind 6).</summary>
+	static PanelGift OpenVipPage()
+	{
+		var gift = Open(EnumUIType.PanelGift).GetComponent<PanelGift>();
+		gift.Init(6);
+		return gift;
+	}
+
 	static string Tips() => string.Join("|", Data.panelShowTips.GetComponentsInChildren<Text>(true).Select(t => t.text));
 
 	// --- 21. Shop ---
@@ -104,8 +112,7 @@ public class ShopTests : GameTest
 	public void GiftCloseAnswersTheSdkOrGrantsNothingWithoutAMonthGift()
 	{
 		Boot();
-		var gift = Open(EnumUIType.PanelGift).GetComponent<PanelGift>();
-		gift.Init(6);
+		var gift = OpenVipPage();
 		// A silver VIP charge while the VIP page is open takes that page over.
 		PayResultCode? code = null;
 		LPayment.Instance.StartBuyItem((int)ItemIdEnum.BaiYinVIP, 1, (r, c, n) => code = r.code, null, false, true);
@@ -113,9 +120,7 @@ public class ShopTests : GameTest
 		PlayerLoop.RunFrames(2);
 		Assert.Equal(PayResultCode.RESULT_CODE_CANCEL, code);
 		Assert.Null(UIManager.mInstance.GetUIObject(EnumUIType.PanelGift));
-		gift = Open(EnumUIType.PanelGift).GetComponent<PanelGift>();
-		gift.Init(6);
-		gift.OnClickClose();
+		OpenVipPage().OnClickClose();
 		Assert.False(Data.isVipzz || Data.isVipby);
 		Assert.Equal(0, Diamonds);
 	}
@@ -245,14 +250,10 @@ public class ShopTests : GameTest
 		Click("btnMenu2");
 		Click("MonthForCM/btnBuy");
 		Assert.Equal(0, Diamonds);
-		var gift = Open(EnumUIType.PanelGift).GetComponent<PanelGift>();
-		gift.Init(6);
-		gift.OnClickClose();
+		OpenVipPage().OnClickClose();
 		Assert.True(Data.isVipzz);
 		Assert.Equal(300, Diamonds);
-		gift = Open(EnumUIType.PanelGift).GetComponent<PanelGift>();
-		gift.Init(6);
-		gift.OnClickClose();
+		OpenVipPage().OnClickClose();
 		Assert.True(Data.isVipby);
 		Assert.Equal(400, Diamonds);
 		SdkTest.PaySucceeds = true;
@@ -317,6 +318,7 @@ public class ShopTests : GameTest
 		Assert.Equal(1, Data.chapterReviveVideoCnt[2]);
 		Assert.Equal(System.DateTime.Now.DayOfYear, PlayerPrefs.GetInt("saveLastPayDayOfYear"));
 		PlayerLoop.Reset();
+		ResetGameStatics();
 		PlayerPrefs.SetInt("saveLastPayDayOfYear", System.DateTime.Now.DayOfYear);
 		PlayerPrefs.SetInt("curShopJinBiVideoCnt", 4);
 		Boot();
