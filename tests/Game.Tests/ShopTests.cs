@@ -109,6 +109,21 @@ public class ShopTests : GameTest
 	}
 
 	[Fact]
+	public void PanelGiftOpensOnThePageOfEachKind()
+	{
+		Boot();
+		var gift = Open(EnumUIType.PanelGift).GetComponent<PanelGift>();
+		for (int kind = 0; kind < gift.gObjGift.Length; kind++)
+		{
+			gift.Init(kind);
+			Assert.Equal(kind, gift.kind);
+			Assert.Single(gift.gObjGift, g => g.activeSelf);
+			Assert.True(gift.gObjGift[kind].activeSelf);
+		}
+		Assert.Empty(PlayerLoop.Exceptions);
+	}
+
+	[Fact]
 	public void GiftCloseAnswersTheSdkOrGrantsNothingWithoutAMonthGift()
 	{
 		Boot();
