@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine.Animator: keeps its parameters and the state last played (no controller asset, so it runs no StateMachineBehaviour by itself).
+// Stand-in for UnityEngine.Animator: keeps its parameters and the state last played, and runs the StateMachineBehaviours of that state from a state→behaviour map that the settings of its object hold (there is no controller asset).
+using System;
 using System.Collections.Generic;
 using System.Collections.Immutable;
 
@@ -11,8 +12,16 @@ namespace UnityEngine
 
 	public class Animator : Behaviour
 	{
-		// Behaviours a test attaches, returned by GetBehaviours in this order; the test calls their OnState* itself.
-		readonly List<StateMachineBehaviour> behaviours = new List<StateMachineBehaviour>();
+		// The controller's states with the behaviours each carries, "State:Class,Class", as the settings of the carrying object give them.
+		string[] states = new string[0];
+
+		internal static readonly List<Animator> all = new List<Animator>();
+
+		// Per animator, apart from the fields Instantiate copies: each state's behaviour instances, the state entered last and its play.
+		static readonly Dictionary<Animator, (Dictionary<string, StateMachineBehaviour[]> behaviours, string entered, int play)> running
+			= new Dictionary<Animator, (Dictionary<string, StateMachineBehaviour[]>, string, int)>();
+
+		public Animator() { all.Add(this); }
 
 		// Immutable, so that an Instantiate copy that shares it cannot change this animator's values.
 		ImmutableDictionary<string, object> parameters = ImmutableDictionary<string, object>.Empty;
@@ -20,6 +29,7 @@ namespace UnityEngine
 		float stateBaseTime;
 		float stateBaseClock;
 		float playSpeed = 1f;
+		int plays;
 
 		// Without clips every state is taken to last one second.
 		const float StateLength = 1f;
@@ -56,6 +66,7 @@ namespace UnityEngine
 				normalizedTime = 0f;
 			}
 			state = stateName;
+			plays++;
 			stateBaseTime = normalizedTime;
 			stateBaseClock = Clock();
 		}
@@ -72,18 +83,62 @@ namespace UnityEngine
 		public T[] GetBehaviours<T>() where T : StateMachineBehaviour
 		{
 			List<T> found = new List<T>();
-			foreach (StateMachineBehaviour b in behaviours)
-				if (b is T t)
-					found.Add(t);
+			foreach (var list in Behaviours().Values)
+				foreach (var b in list)
+					if (b is T t)
+						found.Add(t);
 			return found.ToArray();
 		}
 
-		// Test hook: attaches a new behaviour of type T, as a controller state would carry it.
-		public T AddBehaviour<T>() where T : StateMachineBehaviour, new()
+		Dictionary<string, StateMachineBehaviour[]> Behaviours()
 		{
-			T b = ScriptableObject.CreateInstance<T>();
-			behaviours.Add(b);
-			return b;
+			if (running.TryGetValue(this, out var r)) return r.behaviours;
+			var map = new Dictionary<string, StateMachineBehaviour[]>();
+			foreach (string entry in states)
+			{
+				string[] parts = entry.Split(':');
+				map[parts[0]] = Array.ConvertAll(parts[1].Split(','), n => (StateMachineBehaviour)Activator.CreateInstance(Resources.GameType(n.Trim(), typeof(StateMachineBehaviour))));
+			}
+			running[this] = (map, null, 0);
+			return map;
+		}
+
+		/// <summary>One animator update: on a newly played state the last one's behaviours exit and its own enter; otherwise they update.</summary>
+		void Tick()
+		{
+			var map = Behaviours();
+			var r = running[this];
+			var info = GetCurrentAnimatorStateInfo(0);
+			StateMachineBehaviour[] list;
+			if (r.entered == state && r.play == plays)
+			{
+				if (map.TryGetValue(state, out list))
+					foreach (var b in list) b.OnStateUpdate(this, info, 0);
+				return;
+			}
+			running[this] = (map, state, plays);
+			if (r.entered != null && map.TryGetValue(r.entered, out list))
+				foreach (var b in list) b.OnStateExit(this, new AnimatorStateInfo(r.entered, 1f), 0);
+			if (map.TryGetValue(state, out list))
+				foreach (var b in list) b.OnStateEnter(this, info, 0);
+		}
+
+		/// <summary>Updates every enabled animator of an active object, after the scripts' Update.</summary>
+		internal static void UpdateAll()
+		{
+			all.RemoveAll(a => a.destroyed);
+			foreach (var a in all.ToArray())
+			{
+				if (a.destroyed || !a.enabledFlag || a.states.Length == 0 || !a.gameObject.activeInHierarchy) continue;
+				try { a.Tick(); }
+				catch (Exception e) { PlayerLoop.Report(e); }
+			}
+		}
+
+		internal static void Reset()
+		{
+			all.Clear();
+			running.Clear();
 		}
 	}
 

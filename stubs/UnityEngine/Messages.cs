@@ -93,7 +93,7 @@ namespace UnityEngine
 					mb.StopAllCoroutines();
 				}
 			foreach (var ch in g.transform.children.ToArray())
-				if (ch.go.activeSelfFlag && !ch.go.activeInHierarchy) Deactivate(ch.go);
+				if (!ch.go.activeInHierarchy) Deactivate(ch.go);
 		}
 
 		internal static void DestroyTree(GameObject g)

@@ -168,6 +168,11 @@ namespace UnityEngine
 					foreach (var x in p.Value.EnumerateArray()) { AddChild(hidden.gameObject, x.GetString()); hidden.transform.Find(x.GetString()).go.activeSelfFlag = false; }
 					continue;
 				}
+				if (p.Name == "layer" && target is Component layered)
+				{
+					layered.gameObject.layer = (int)Number(p.Value);
+					continue;
+				}
 				if (p.Name == "$onClick" && target is Component wired)
 				{
 					foreach (var x in p.Value.EnumerateObject()) AddClick(wired, x.Name, x.Value.GetString());
@@ -283,6 +288,8 @@ namespace UnityEngine
 			if (IsRef(ft))
 			{
 				string n = e.ValueKind == JsonValueKind.String ? e.GetString() : name;
+				// "Resources/<path>": a prefab asset, as Resources.Load gives it.
+				if (n.StartsWith("Resources/")) return Resources.Load(n.Substring("Resources/".Length), ft);
 				var found = n == ".." ? owner.transform.parent : owner.transform.Find(n);
 				object r = found is null ? null : ft == typeof(GameObject) ? found.go : (object)found.go.GetComponent(ft);
 				if (r is null && e.ValueKind == JsonValueKind.String && !IsLibrary(ft) && PlayerLoop.Find(n, false)?.GetComponent(ft) is Component sc) return sc;

@@ -45,6 +45,8 @@ namespace UnityEngine
 			Random.Reset();
 			PlayerPrefs.Reset();
 			Resources.Reset();
+			Animator.Reset();
+			Physics.Reset();
 			OnReset?.Invoke();
 			Exceptions.Clear();
 		}
@@ -122,9 +124,11 @@ namespace UnityEngine
 				if (!any) break;
 			}
 			Send("FixedUpdate");
+			Physics.Contacts();
 			Send("Update");
 			foreach (var c in coroutines.ToArray())
 				if (c.Ready(false)) c.Run();
+			Animator.UpdateAll();
 			RunInvokes();
 			foreach (var op in loads.ToArray())
 			{

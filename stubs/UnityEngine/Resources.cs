@@ -30,7 +30,7 @@ namespace UnityEngine
 	{
 		static readonly string[] textExtensions = { "", ".txt", ".json", ".xml", ".bytes", ".csv" };
 		static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
-		static readonly Dictionary<string, Type> gameTypes = new Dictionary<string, Type>();
+		static readonly Dictionary<(string, Type), Type> gameTypes = new Dictionary<(string, Type), Type>();
 		static readonly Assembly engine = typeof(Object).Assembly;
 
 		public static Object Load(string path) => Load(path, typeof(Object));
@@ -109,9 +109,12 @@ namespace UnityEngine
 			return go;
 		}
 
-		internal static Type GameComponentType(string name)
+		internal static Type GameComponentType(string name) => GameType(name, typeof(MonoBehaviour));
+
+		/// <summary>The game's class of that name deriving from baseType (a component, or a StateMachineBehaviour).</summary>
+		internal static Type GameType(string name, Type baseType)
 		{
-			if (gameTypes.TryGetValue(name, out var found)) return found;
+			if (gameTypes.TryGetValue((name, baseType), out var found)) return found;
 			foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
 			{
 				if (asm == engine || asm.IsDynamic) continue;
@@ -121,14 +124,14 @@ namespace UnityEngine
 				try { types = asm.GetTypes(); }
 				catch (ReflectionTypeLoadException e) { types = e.Types; }
 				foreach (var t in types)
-					if (t != null && t.Name == name && typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract && !t.IsGenericTypeDefinition && !Placeholders.IsLibrary(t))
+					if (t != null && t.Name == name && baseType.IsAssignableFrom(t) && !t.IsAbstract && !t.IsGenericTypeDefinition && !Placeholders.IsLibrary(t))
 					{
 						found = t;
 						break;
 					}
 				if (found != null) break;
 			}
-			gameTypes[name] = found;
+			gameTypes[(name, baseType)] = found;
 			return found;
 		}
 

@@ -23,8 +23,8 @@ public static class UnityPlayer
 		PlayerLoop.RegisterScene("Data", typeof(PlayerManager));
 		PlayerLoop.RegisterChildren("Data", typeof(PlayerManager), typeof(LevelManger));
 		PlayerLoop.RegisterScene("Clear");
-		// Any other name is a chapter scene.
-		PlayerLoop.RegisterScene("*", typeof(SceneManager), typeof(CameraManager), typeof(Player), typeof(StoryDialogMgr));
+		// Any other name is a chapter scene: its ground and its enemy spawner (Settings/GroundBoard.json, EnemyCreat.json).
+		PlayerLoop.RegisterScene("*", typeof(SceneManager), typeof(CameraManager), typeof(Player), typeof(StoryDialogMgr), typeof(GroundBoard), typeof(EnemyCreat));
 	}
 
 	/// <summary>Loads the first scene and runs frames until the main menu shows (at most a minute of game time).</summary>

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>In-level jobs: the chapter scene's roots come from the player stand-in; the test sends what the engine would (frames, animator states, hits).</summary>
+/// <summary>In-level jobs: the chapter scene's roots (ground, enemy spawner) come from the player stand-in; frames, clicks and the game's own animator states, hits and enemies do the rest.</summary>
 public class LevelTests : GameTest
 {
 	static DataManager Data => DataManager.Instance;
@@ -28,44 +28,15 @@ public class LevelTests : GameTest
 		PlayerLoop.RunFrames(2);
 		Assert.Equal(GameState.GameRun, GameManager.Instance.gamestate);
 		Assert.True(IsOpen(EnumUIType.GamePanel));
-		Player.Instance.GetComponent<CharacterController>().isGrounded = true;
 		if (skipDialog && IsOpen(EnumUIType.PanelJuqing)) Click("btnSkip");
 		if (IsOpen(EnumUIType.PanelChangeMode)) Click("btnSure");
-	}
-
-	// The hero's animator controller: the behaviour each state carries (there is no controller asset).
-	static readonly Dictionary<string, System.Type> heroStates = new Dictionary<string, System.Type>
-	{
-		["ComeIn"] = typeof(AnimatorPlayerComeIn), ["Move"] = typeof(AnimatorPlayerMove), ["Dead2"] = typeof(AnimatorPlayerDead),
-		["WillDead"] = typeof(AnimatorPlayerWillDead), ["Relive"] = typeof(AnimatorPlayerRelive), ["Skill0"] = typeof(AnimatorPlayerSkill),
-		["FatalSkill"] = typeof(AnimatorPlayerFatalSkill),
-	};
-	readonly Dictionary<Animator, (string state, StateMachineBehaviour b)> current = new Dictionary<Animator, (string, StateMachineBehaviour)>();
-
-	/// <summary>Runs frames as the engine would, the hero's animator sending OnStateEnter on a new state and OnStateUpdate after.</summary>
-	void Frames(float seconds)
-	{
-		for (float end = Time.unscaledTime + seconds - 0.01f; Time.unscaledTime < end;)
-		{
-			PlayerLoop.Frame();
-			if (Player.Instance == null || !Player.Instance.gameObject.activeInHierarchy) continue;
-			var anim = Player.Instance.animator;
-			var info = anim.GetCurrentAnimatorStateInfo(0);
-			var state = heroStates.Keys.FirstOrDefault(info.IsName);
-			if (state == null) continue;
-			if (current.TryGetValue(anim, out var cur) && cur.state == state) { cur.b.OnStateUpdate(anim, info, 0); continue; }
-			cur.b?.OnStateExit(anim, info, 0);
-			var b = (StateMachineBehaviour)System.Activator.CreateInstance(heroStates[state]);
-			current[anim] = (state, b);
-			b.OnStateEnter(anim, info, 0);
-		}
 	}
 
 	/// <summary>Hits beyond the hero's HP until one is not dodged; the animator goes Dead2, then WillDead.</summary>
 	void Die()
 	{
 		for (int i = 0; i < 50 && Player.Instance.curHp > 0; i++) Player.Instance.ReceiveAttack(new AttackParam { damage = 1000000 });
-		Frames(1.5f);
+		PlayerLoop.RunSeconds(1.5f);
 		Assert.True(Hud.tfRevive.gameObject.activeSelf);
 	}
 
@@ -75,42 +46,28 @@ public class LevelTests : GameTest
 		PlayerLoop.RunFrames(2);
 	}
 
-	/// <summary>An enemy prefab (its inspector values set here) spawned as EnemyCreat does.</summary>
-	static Enemy SpawnEnemy(float hp)
-	{
-		var prefab = Resources.Load<GameObject>("Enemy/Enemy");
-		prefab.GetComponent<Enemy>().HP = hp;
-		prefab.GetComponent<Enemy>().enemyType = EnemyType.JieDun;
-		var enemy = Object.Instantiate(prefab).GetComponent<Enemy>();
-		enemy.SpawnInit(new EnemyClass());
-		return enemy;
-	}
-
-	/// <summary>A hero's attack collider meeting the enemy, as the physics engine would report it.</summary>
-	static void Hit(Enemy enemy, float damage)
-	{
-		var hit = new GameObject("hit");
-		hit.SetActive(false);
-		hit.AddComponent<AttackCollider>().damagePoint = new AnimaPoint { Value = damage, hurtType = HurtType.NormalHurt };
-		hit.SetActive(true);
-		PlayerLoop.Send(hit, "OnTriggerEnter", enemy.GetComponent<CharacterController>());
-		Object.Destroy(hit);
-	}
-
-	static void Kill(int n)
-	{
-		for (int i = 0; i < n; i++) Hit(SpawnEnemy(50), 60);
-	}
-
-	/// <summary>Kills the goal's ten enemies and runs until the success panel has shown its rewards.</summary>
+	/// <summary>Skill 0 until the goal's ten enemies have fallen, then runs until the success panel has shown its rewards.</summary>
 	static PanelSuccess Win()
 	{
-		Kill(10);
-		PlayerLoop.RunSeconds(12);
+		for (int i = 0; i < 30 && GameManager.Instance.gamestate == GameState.GameRun; i++)
+		{
+			Click("btnSkill0");
+			PlayerLoop.RunSeconds(5);
+		}
+		PlayerLoop.RunSeconds(8);
 		Assert.Equal(GameState.Win, GameManager.Instance.gamestate);
 		Assert.True(IsOpen(EnumUIType.PanelSuccess));
 		return Ui(EnumUIType.PanelSuccess).GetComponent<PanelSuccess>();
 	}
+
+	/// <summary>Runs until the spawner has sent an enemy within reach of the hero.</summary>
+	static Enemy NearEnemy()
+	{
+		for (int i = 0; i < 600 && !Level.LevelEnemys.Any(Near); i++) PlayerLoop.Frame();
+		return Level.LevelEnemys.First(Near);
+	}
+
+	static bool Near(Enemy e) => Mathf.Abs(e.transform.position.z - Player.Instance.transform.position.z) < 2f;
 
 	// --- 12. Play a level to a win ---
 
@@ -119,8 +76,10 @@ public class LevelTests : GameTest
 	{
 		StartLevel(0);
 		int coins = Coins;
-		Kill(9);
+		NearEnemy();
+		Click("btnSkill0");
 		PlayerLoop.RunSeconds(1);
+		Assert.InRange(Level.curLevelEnemyKillCnt, 1, 9);
 		Assert.Equal(GameState.GameRun, GameManager.Instance.gamestate);
 		var success = Win();
 		Assert.Equal(3, Data.chapterStars[0]);
@@ -194,7 +153,7 @@ public class LevelTests : GameTest
 	public void DeathOffersAFreeTutorialReviveThenChargesOneTwoThreeHundredDiamonds()
 	{
 		StartLevel(2, passed: 1);
-		Frames(2);
+		PlayerLoop.RunSeconds(2);
 		Assert.False(Hud.tfRevive.gameObject.activeSelf);
 		Die();
 		Assert.True(IsOpen(EnumUIType.PanelTutorial));
@@ -204,7 +163,7 @@ public class LevelTests : GameTest
 		Assert.Equal(0, PlayerPrefs.GetInt("isNoDead"));
 		Assert.Equal(0, Diamonds);
 		Assert.False(Hud.tfRevive.gameObject.activeSelf);
-		Frames(2);
+		PlayerLoop.RunSeconds(2);
 		Assert.Equal(GameState.GameRun, GameManager.Instance.gamestate);
 		Payment.Instance.AddItem(ItemIdEnum.ZuanShi, 350);
 		foreach (int cost in new[] { 100, 200 })
@@ -213,7 +172,7 @@ public class LevelTests : GameTest
 			int before = Diamonds;
 			Click("btnRevive");
 			Assert.Equal(before - cost, Diamonds);
-			Frames(2);
+			PlayerLoop.RunSeconds(2);
 		}
 		Die();
 		Click("btnRevive");
@@ -225,16 +184,17 @@ public class LevelTests : GameTest
 	}
 
 	[Fact]
-	public void TheReviveCountdownsEndFailsTheLevelAndTheFailurePanelOffersGetStrongerAndRepeat()
+	public void AHeroWhoDoesNotFightIsBeatenAndTheReviveCountdownsEndFailsTheLevelWithGetStrongerAndRepeat()
 	{
 		StartLevel(2, passed: 1);
 		Data.isNoDead = false;
-		Frames(2);
-		Die();
+		for (int i = 0; i < 120 * 30 && !Hud.tfRevive.gameObject.activeSelf; i++) PlayerLoop.Frame();
+		Assert.True(Hud.tfRevive.gameObject.activeSelf);
+		Assert.True(Player.Instance.curHp <= 0);
 		Assert.Equal("100钻石复活", Hud.textRevive.text);
-		Frames(5);
+		PlayerLoop.RunSeconds(5);
 		Assert.True(IsOpen(EnumUIType.GamePanel));
-		Frames(6);
+		PlayerLoop.RunSeconds(6);
 		Assert.Equal(GameState.Failed, GameManager.Instance.gamestate);
 		Assert.True(IsOpen(EnumUIType.PanelFailure));
 		Assert.False(IsOpen(EnumUIType.GamePanel));
@@ -256,7 +216,7 @@ public class LevelTests : GameTest
 	{
 		StartLevel(2, passed: 1);
 		Data.curPetI = 2;
-		Frames(2);
+		PlayerLoop.RunSeconds(2);
 		Player.Instance.stateType = PlayerStateType.Skill;
 		Click("btnPause");
 		Assert.False(Hud.tfPause.gameObject.activeSelf);
@@ -305,11 +265,14 @@ public class LevelTests : GameTest
 	public void TheModeTriggerTogglesAttackAndFlyShootOnce()
 	{
 		StartLevel(2, passed: 1);
-		Frames(2);
-		var trigger = new GameObject("ChangeGameMode").AddComponent<ChangeGameMode>();
-		PlayerLoop.Send(trigger.gameObject, "OnTriggerEnter", Player.Instance.GetComponent<CharacterController>());
+		PlayerLoop.RunSeconds(2);
+		var trigger = new GameObject("ChangeGameMode");
+		trigger.AddComponent<BoxCollider>().isTrigger = true;
+		trigger.AddComponent<ChangeGameMode>();
+		trigger.transform.position = Player.Instance.transform.position;
+		PlayerLoop.RunFrames(2);
 		Assert.Equal(GameMode.FlyShoot, Level.curGameMode);
-		Assert.False(trigger.gameObject.activeSelf);
+		Assert.False(trigger.activeSelf);
 	}
 
 	// --- 32. Story dialogs ---
@@ -394,7 +357,7 @@ public class LevelTests : GameTest
 	public void TheFirstLevelTeachesThePadAndTheFatalSkillFingerAndSavesItsFlag()
 	{
 		StartLevel(0);
-		Frames(2);
+		PlayerLoop.RunSeconds(2);
 		Assert.True(IsOpen(EnumUIType.PanelTutorial));
 		var tips = Ui(EnumUIType.PanelTutorial).GetComponent<PanelTutorial>().tips;
 		Assert.True(tips[(int)TeachEnum.GamePanel_Forward].activeSelf);
@@ -403,7 +366,7 @@ public class LevelTests : GameTest
 		float z = Player.Instance.transform.position.z;
 		pad.OnInitializePotentialDrag(new UnityEngine.EventSystems.PointerEventData(null) { position = new Vector2(Screen.width, 0) });
 		Assert.False(IsOpen(EnumUIType.PanelTutorial));
-		Frames(1);
+		PlayerLoop.RunSeconds(1);
 		Assert.True(Player.Instance.transform.position.z > z);
 		Assert.False((bool)Data.isSetFatal);
 		Level.CurDodgeRate = Level.MaxDodgeNum;
@@ -417,27 +380,24 @@ public class LevelTests : GameTest
 	// --- 37. Combat ---
 
 	[Fact]
-	public void HitsThroughTheAttackColliderLowerHpKillAndCountTowardTheGoals()
+	public void SkillZerosHitLowersTheHpOfTheEnemiesInReachKillsAndCountsTowardTheGoals()
 	{
 		StartLevel(2, passed: 1);
-		Frames(2);
 		Player.Instance.CritRate = 0;
-		var enemy = SpawnEnemy(100);
-		Assert.Contains(enemy, Level.LevelEnemys);
-		Hit(enemy, 60);
-		Assert.Equal(40, enemy.curHp);
-		Assert.False(enemy.isDead);
-		Hit(enemy, 60);
-		Assert.Equal(0, enemy.curHp);
-		Assert.True(enemy.isDead);
-		Assert.Equal(1, Level.curLevelEnemyKillCnt);
-		Assert.Equal(1, Level.CurKillEnemyTypes[EnemyType.JieDun]);
-		Assert.Empty(Level.LevelEnemys);
-		Assert.Equal(2, Level.curPlayerCombo);
-		Assert.Equal(2, Level.curPlayerMaxComboNum);
+		var near = NearEnemy();
+		var inReach = Level.LevelEnemys.Where(e => Mathf.Abs(e.transform.position.z - Player.Instance.transform.position.z) < 5f).ToList();
+		Click("btnSkill0");
+		PlayerLoop.RunSeconds(0.5f);
+		Assert.All(inReach, e => Assert.True(e.curHp < e.HP));
+		int dead = inReach.Count(e => e.isDead);
+		Assert.True(near.isDead);
+		Assert.Equal(dead, Level.curLevelEnemyKillCnt);
+		Assert.Equal(dead, Level.CurKillEnemyTypes[near.enemyType]);
+		Assert.DoesNotContain(near, Level.LevelEnemys);
+		Assert.Equal(inReach.Count, Level.curPlayerCombo);
 		PlayerLoop.RunSeconds(2.5f);
 		Assert.Equal(0, Level.curPlayerCombo);
-		Assert.Equal(2, Level.curPlayerMaxComboNum);
+		Assert.Equal(inReach.Count, Level.curPlayerMaxComboNum);
 		Assert.Empty(PlayerLoop.Exceptions);
 	}
 
@@ -445,21 +405,21 @@ public class LevelTests : GameTest
 	public void ASkillKeepsItsCooldown()
 	{
 		StartLevel(2, passed: 1);
-		Frames(2);
+		PlayerLoop.RunSeconds(2);
 		var anim = Player.Instance.animator;
 		Click("btnSkill0");
-		Frames(0.1f);
+		PlayerLoop.RunSeconds(0.1f);
 		Assert.Equal(PlayerStateType.Skill, Player.Instance.stateType);
 		Assert.Equal("4", Hud.textSkillCD[0].text);
-		Frames(2);
+		PlayerLoop.RunSeconds(2);
 		Assert.True(anim.GetCurrentAnimatorStateInfo(0).IsName("Move"));
 		Click("btnSkill0");
-		Frames(0.1f);
+		PlayerLoop.RunSeconds(0.1f);
 		Assert.True(anim.GetCurrentAnimatorStateInfo(0).IsName("Move"));
-		Frames(3);
+		PlayerLoop.RunSeconds(3);
 		Assert.Equal("", Hud.textSkillCD[0].text);
 		Click("btnSkill0");
-		Frames(0.1f);
+		PlayerLoop.RunSeconds(0.1f);
 		Assert.True(anim.GetCurrentAnimatorStateInfo(0).IsName("Skill0"));
 	}
 
@@ -467,15 +427,15 @@ public class LevelTests : GameTest
 	public void TheFatalSkillNeedsAFullGaugeAndTheUpgradeOnTheDeathScreenPausesTheLevel()
 	{
 		StartLevel(2, passed: 1);
-		Frames(2);
+		PlayerLoop.RunSeconds(2);
 		Click("gObjKO");
 		Assert.Equal(0, Level.curLevelUseFatalSkillCnt);
-		Level.CurDodgeRate = Level.MaxDodgeNum;
+		for (int i = 0; i < 120 * 30 && Level.CurDodgeRate < Level.MaxDodgeNum; i++) PlayerLoop.Frame();
 		Click("gObjKO");
 		Assert.Equal(1, Level.curLevelUseFatalSkillCnt);
 		Assert.Equal(0f, Level.CurDodgeRate);
 		Assert.True(Player.Instance.animator.GetCurrentAnimatorStateInfo(0).IsName("FatalSkill"));
-		Frames(3);
+		PlayerLoop.RunSeconds(3);
 		Data.isNoDead = false;
 		Die();
 		Assert.True(Hud.objDeadUpgrade.activeSelf);
@@ -489,7 +449,7 @@ public class LevelTests : GameTest
 	/// <summary>The boss starts its QTE: GamePanel shows the buttons with time paused.</summary>
 	static void StartQte()
 	{
-		Player.Instance.SetQTEBoss(SpawnEnemy(1000));
+		Player.Instance.SetQTEBoss(NearEnemy());
 		Hud.SetQte(true);
 		Assert.Equal(0f, Time.timeScale);
 		Assert.True(Hud.btnQte.activeSelf);
@@ -501,7 +461,7 @@ public class LevelTests : GameTest
 	public void HittingEveryQteButtonStartsTheMashPhase()
 	{
 		StartLevel(2, passed: 1);
-		Frames(2);
+		PlayerLoop.RunSeconds(2);
 		StartQte();
 		Click("btnQTE");
 		Assert.False(Hud.beQTE);
@@ -513,8 +473,9 @@ public class LevelTests : GameTest
 		Assert.Equal(QTEStateType.QTEStart, Player.Instance.CurQTEState);
 		Assert.Empty(GamePanel.currentButton);
 		var boss = Player.Instance.CurQTEs.CurQTEBoss;
+		float hp = boss.curHp;
 		Hud.OnClickSky(new UnityEngine.EventSystems.PointerEventData(null));
-		Assert.True(boss.curHp < 1000);
+		Assert.True(boss.curHp < hp);
 		PlayerLoop.RunSeconds(5);
 		Assert.False(Hud.beQTE);
 		Assert.Equal(QTEStateType.QTEEnd, Player.Instance.CurQTEState);
@@ -525,7 +486,7 @@ public class LevelTests : GameTest
 	public void AnExpiredQteButtonFailsTheQte()
 	{
 		StartLevel(2, passed: 1);
-		Frames(2);
+		PlayerLoop.RunSeconds(2);
 		StartQte();
 		Click("btnQTE");
 		PlayerLoop.RunSeconds(2);
@@ -543,23 +504,20 @@ public class LevelTests : GameTest
 			Data._savePets[1].isHave = true;
 			Data._savePets[1].petLevel = 12;
 			Data.curPetI = 1;
-			// PlayerManager's prefabs: the pet that follows the hero, and the pet as a player.
-			PlayerManager.Instance.FollowPets = new[] { new PlayerManager.FollowPet { followPet = Resources.Load<GameObject>("Pet/Pet"), petId = 1 } };
-			PlayerManager.Instance.petPrefabs = new[] { null, Resources.Load<GameObject>("Pet/Player") };
 		});
 		var hero = Player.Instance.gameObject;
 		Assert.NotNull(Pet.Instance);
 		Assert.Equal("ChangeTimes2", Hud.imgChangeTimes[0].sprite.name);
-		Frames(2);
+		PlayerLoop.RunSeconds(2);
 		Click("btnSmallPet");
-		Frames(0.5f);
+		PlayerLoop.RunSeconds(0.5f);
 		Assert.True(Level.CurIsUsePet);
 		Assert.NotSame(hero, Player.Instance.gameObject);
 		Assert.False(hero.activeSelf);
 		Assert.Equal(0.5f, Hud.imgPetTimes[0].fillAmount);
-		Frames(14);
+		PlayerLoop.RunSeconds(14);
 		Assert.True(Level.CurIsUsePet);
-		Frames(1.5f);
+		PlayerLoop.RunSeconds(1.5f);
 		Assert.False(Level.CurIsUsePet);
 		Assert.Same(hero, Player.Instance.gameObject);
 		Assert.True(hero.activeSelf);
@@ -572,13 +530,13 @@ public class LevelTests : GameTest
 	public void TheVehicleRunsAtTheCamerasSpeedAndTheBoardsHurtOrFail()
 	{
 		StartLevel(2, passed: 1);
-		Frames(2);
-		var vehicle = Object.Instantiate(Resources.Load<GameObject>("Vehicle/Vehicle"), new Vector3(0, 0, 5), Quaternion.identity).GetComponent<Vehicle>();
+		PlayerLoop.RunSeconds(2);
+		// The vehicle under the hero's feet, where the hero's ground check finds it.
+		var at = Player.Instance.transform.position;
+		var vehicle = Object.Instantiate(Resources.Load<GameObject>("Vehicle/Vehicle"), new Vector3(at.x, at.y - 0.55f, at.z), Quaternion.identity).GetComponent<Vehicle>();
 		Assert.Same(vehicle, Vehicle.Instance);
-		PlayerLoop.RunFrames(2);
-		vehicle.SetCanMove();
 		PlayerLoop.RunSeconds(1);
-		Assert.True(vehicle.transform.position.z > 5);
+		Assert.True(vehicle.transform.position.z > at.z);
 		float fly = CameraManager.Instance.flyShootSpeed;
 		vehicle.SetAddSpeed();
 		Assert.Equal(fly * 1.5f, vehicle.speed);
