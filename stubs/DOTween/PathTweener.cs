@@ -6,16 +6,14 @@ namespace DG.Tweening
 	public class PathTweener : Tweener
 	{
 		internal bool closePath;
-		internal AxisConstraint lockPosition;
 
 		internal PathTweener(object target, float duration, Func<Action<float>> setup) : base(target, duration, setup)
 		{
 		}
 
-		public PathTweener SetOptions(bool closePath, AxisConstraint lockPosition = AxisConstraint.None, AxisConstraint lockRotation = AxisConstraint.None)
+		public PathTweener SetOptions(bool closePath, AxisConstraint lockPosition = default, AxisConstraint lockRotation = default)
 		{
 			this.closePath = closePath;
-			this.lockPosition = lockPosition;
 			return this;
 		}
 	}

@@ -185,7 +185,6 @@ namespace DG.Tweening
 					cum[i] = cum[i - 1] + Vector3.Distance(pts[i - 1], pts[i]);
 				float total = cum[cum.Length - 1];
 				t.length = total;
-				AxisConstraint lockPos = t.lockPosition;
 				return e =>
 				{
 					float d = e * total;
@@ -198,10 +197,6 @@ namespace DG.Tweening
 						float seg = cum[i] - cum[i - 1];
 						p = seg > 0 ? Lerp(pts[i - 1], pts[i], (d - cum[i - 1]) / seg) : pts[i];
 					}
-					Vector3 cur = target.position;
-					if ((lockPos & AxisConstraint.X) != 0) p.x = cur.x;
-					if ((lockPos & AxisConstraint.Y) != 0) p.y = cur.y;
-					if ((lockPos & AxisConstraint.Z) != 0) p.z = cur.z;
 					target.position = p;
 				};
 			});

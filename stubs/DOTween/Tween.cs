@@ -1,4 +1,4 @@
-// Stand-in for DOTween's Tween: runs from start to end values over stand-in time (scaled or unscaled), with ease, loops and OnComplete.
+// Stand-in for DOTween's Tween: runs from start to end values over stand-in time (scaled or unscaled), with loops and OnComplete (the one ease that src names is Linear).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -11,7 +11,6 @@ namespace DG.Tweening
 
 		internal object target;
 		internal float duration;
-		internal Ease easeType = Ease.OutQuad;
 		internal int loops = 1;
 		internal LoopType loopType;
 		internal bool isSpeedBased;
@@ -124,7 +123,7 @@ namespace DG.Tweening
 			float t = elapsed / duration;
 			if (loopType == LoopType.Yoyo && completedLoops % 2 == 1)
 				t = 1 - t;
-			Apply(Evaluate(easeType, t));
+			Apply(t);
 		}
 
 		private void Complete()
@@ -135,22 +134,6 @@ namespace DG.Tweening
 			Apply(backAtStart ? 0 : 1);
 			if (onComplete != null)
 				onComplete();
-		}
-
-		internal static float Evaluate(Ease ease, float t)
-		{
-			switch (ease)
-			{
-				case Ease.InQuad:
-					return t * t;
-				case Ease.Unset:
-				case Ease.OutQuad:
-					return t * (2 - t);
-				case Ease.InOutQuad:
-					return t < 0.5f ? 2 * t * t : 1 - 2 * (1 - t) * (1 - t);
-				default:
-					return t;
-			}
 		}
 	}
 }

@@ -5,7 +5,6 @@ namespace DG.Tweening
 	{
 		public static T SetEase<T>(this T t, Ease ease) where T : Tween
 		{
-			t.easeType = ease;
 			return t;
 		}
 

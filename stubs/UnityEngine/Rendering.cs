@@ -135,11 +135,6 @@ namespace UnityEngine
 
 namespace UnityEngine.Rendering
 {
-	public enum ShadowCastingMode
-	{
-		Off,
-		On,
-		TwoSided,
-		ShadowsOnly
-	}
+	// src names nothing here; this internal type only makes the namespace exist.
+	static class NamespaceHolder { }
 }

@@ -25,7 +25,7 @@ namespace UnityEngine
 			get
 			{
 				float m = magnitude;
-				return m > 1e-5f ? this / m : zero;
+				return m > 1e-6f ? this / m : zero;
 			}
 		}
 
@@ -39,7 +39,7 @@ namespace UnityEngine
 		public static float Angle(Vector3 from, Vector3 to)
 		{
 			float d = (float)Math.Sqrt((double)from.sqrMagnitude * to.sqrMagnitude);
-			if (d < 1e-15f) return 0f;
+			if (d < 1e-6f) return 0f;
 			return (float)Math.Acos(Mathf.Clamp(Dot(from, to) / d, -1f, 1f)) * Mathf.Rad2Deg;
 		}
 
@@ -54,18 +54,13 @@ namespace UnityEngine
 			return current + d / m * maxDistanceDelta;
 		}
 
+		// Eases toward target, most of the way within smoothTime, and hands back the velocity of this frame's step.
 		public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 currentVelocity, float smoothTime)
-			=> SmoothDamp(current, target, ref currentVelocity, smoothTime, float.PositiveInfinity, Time.deltaTime);
-
-		public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 currentVelocity, float smoothTime, float maxSpeed, float deltaTime)
 		{
-			Vector3 r;
-			float vx = currentVelocity.x, vy = currentVelocity.y, vz = currentVelocity.z;
-			r.x = Mathf.SmoothDamp(current.x, target.x, ref vx, smoothTime, maxSpeed, deltaTime);
-			r.y = Mathf.SmoothDamp(current.y, target.y, ref vy, smoothTime, maxSpeed, deltaTime);
-			r.z = Mathf.SmoothDamp(current.z, target.z, ref vz, smoothTime, maxSpeed, deltaTime);
-			currentVelocity = new Vector3(vx, vy, vz);
-			return r;
+			float dt = Time.deltaTime;
+			Vector3 next = LerpUnclamped(current, target, 1f - (float)Math.Exp(-3f * dt / smoothTime));
+			currentVelocity = dt > 0f ? (next - current) / dt : zero;
+			return next;
 		}
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
@@ -74,7 +69,7 @@ namespace UnityEngine
 		public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
 		public static Vector3 operator *(float d, Vector3 a) => new Vector3(a.x * d, a.y * d, a.z * d);
 		public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
-		public static bool operator ==(Vector3 a, Vector3 b) => (a - b).sqrMagnitude < 9.99999944E-11f;
+		public static bool operator ==(Vector3 a, Vector3 b) => (a - b).magnitude < 1e-6f;
 		public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
 
 		public override bool Equals(object o) => o is Vector3 v && x == v.x && y == v.y && z == v.z;

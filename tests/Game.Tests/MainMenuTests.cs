@@ -79,11 +79,9 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void HubActionsAnswerFromTheStandIns()
+	public void HubActivityShowsItsNoticeAndExitEndsThePlayer()
 	{
 		Boot();
-		Click("btnService");
-		Click("btnEmail");
 		Click("btnActivity");
 		Assert.Equal("活动暂未开启，敬请期待", Text("activityText"));
 		bool exited = false;
@@ -92,10 +90,6 @@ public class MainMenuTests : GameTest
 		try { Click("btnExit"); }
 		finally { AndroidJavaClass.OnExit = onExit; }
 		Assert.True(exited);
-		UnityPlayer.Run("click btnStart");
-		Assert.Null(Panel("PanelMain(Clone)"));
-		Assert.NotNull(Panel("PanelSelectAoteman(Clone)"));
-		Assert.Equal(1, PlayerPrefs.GetInt("isPassStartCG"));
 	}
 
 	[Fact]

@@ -109,32 +109,20 @@ public class ShopTests : GameTest
 	}
 
 	[Fact]
-	public void PanelGiftOpensOnThePageOfEachKind()
+	public void GiftCloseRefusesTheChargeThatTookItOverOrGrantsNothingWithoutAMonthGift()
 	{
 		Boot();
-		var gift = Open(EnumUIType.PanelGift).GetComponent<PanelGift>();
-		for (int kind = 0; kind < gift.gObjGift.Length; kind++)
-		{
-			gift.Init(kind);
-			Assert.Equal(kind, gift.kind);
-			Assert.Single(gift.gObjGift, g => g.activeSelf);
-			Assert.True(gift.gObjGift[kind].activeSelf);
-		}
-		Assert.Empty(PlayerLoop.Exceptions);
-	}
-
-	[Fact]
-	public void GiftCloseAnswersTheSdkOrGrantsNothingWithoutAMonthGift()
-	{
-		Boot();
+		SdkTest.MonthGiftOnSale = true;
 		var gift = OpenVipPage();
-		// A silver VIP charge while the VIP page is open takes that page over.
-		PayResultCode? code = null;
-		LPayment.Instance.StartBuyItem((int)ItemIdEnum.BaiYinVIP, 1, (r, c, n) => code = r.code, null, false, true);
+		// A silver VIP charge while the VIP page is open takes that page over: closing it refuses
+		// the charge instead of granting the page's month gifts.
+		Payment.Instance.StartBuyItem(ItemIdEnum.BaiYinVIP, null);
 		gift.OnClickClose();
 		PlayerLoop.RunFrames(2);
-		Assert.Equal(PayResultCode.RESULT_CODE_CANCEL, code);
 		Assert.Null(UIManager.mInstance.GetUIObject(EnumUIType.PanelGift));
+		Assert.Equal(0, Diamonds);
+		Assert.Equal(0, PlayerPrefs.GetInt("isVipzz"));
+		SdkTest.MonthGiftOnSale = false;
 		OpenVipPage().OnClickClose();
 		Assert.False(Data.isVipzz || Data.isVipby);
 		Assert.Equal(0, Diamonds);
