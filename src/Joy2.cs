@@ -61,10 +61,6 @@ public class Joy2 : MonoBehaviour,IDragHandler, IInitializePotentialDragHandler,
 		}
 	}
 
-    /// <summary>
-    /// isClickLeft is not cleared by OnClickLeftUp, so a left press stays set until a drag ends or
-    /// a tap arrives.
-    /// </summary>
     public void OnClickLeftDown()
     {
         isClickLeft = true;
@@ -73,6 +69,7 @@ public class Joy2 : MonoBehaviour,IDragHandler, IInitializePotentialDragHandler,
 
     public void OnClickLeftUp()
     {
+        isClickLeft = false;
     }
 
     public void OnClickRightDown()

@@ -15,6 +15,16 @@ namespace UnityEngine.EventSystems
 		public Vector2 position { get; set; }
 	}
 
+	// A prefab's EventTrigger: its pointer down and up calls as the inspector wires them ("$onPointerDown"/"$onPointerUp" in settings).
+	internal sealed class EventTrigger : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
+	{
+		internal Events.UnityEvent down = new Events.UnityEvent(), up = new Events.UnityEvent();
+
+		public void OnPointerDown(PointerEventData eventData) => down.Invoke();
+
+		public void OnPointerUp(PointerEventData eventData) => up.Invoke();
+	}
+
 	public class EventSystem : MonoBehaviour
 	{
 		public static EventSystem current { get; set; }

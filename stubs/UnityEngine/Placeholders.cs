@@ -173,6 +173,11 @@ namespace UnityEngine
 					foreach (var x in p.Value.EnumerateObject()) AddClick(wired, x.Name, x.Value.GetString());
 					continue;
 				}
+				if ((p.Name == "$onPointerDown" || p.Name == "$onPointerUp") && target is Component pressed)
+				{
+					foreach (var x in p.Value.EnumerateObject()) AddPress(pressed, x.Name, x.Value.GetString(), p.Name == "$onPointerDown");
+					continue;
+				}
 				var f = FindField(target.GetType(), p.Name);
 				if (f != null)
 				{
@@ -230,6 +235,15 @@ namespace UnityEngine
 			int arg = handler.IndexOf('(');
 			if ((arg < 0 ? target.GetType().GetMethod(handler, Type.EmptyTypes) : target.GetType().GetMethod(handler.Substring(0, arg), new[] { typeof(int) })) == null) { Debug.LogWarning("Settings: " + target.GetType().Name + " has no handler " + handler); return; }
 			target.transform.Find(path).GetComponent<UI.Button>().onClick.persistent.Add(new KeyValuePair<Object, string>(target, handler));
+		}
+
+		/// <summary>"$onPointerDown"/"$onPointerUp": {"path/to/object": "Handler"}: the object's EventTrigger call to the component's public handler on pointer down or up.</summary>
+		static void AddPress(Component target, string path, string handler, bool down)
+		{
+			AddChild(target.gameObject, path + ":EventTrigger");
+			if (target.GetType().GetMethod(handler, Type.EmptyTypes) == null) { Debug.LogWarning("Settings: " + target.GetType().Name + " has no handler " + handler); return; }
+			var trigger = target.transform.Find(path).GetComponent<EventSystems.EventTrigger>();
+			(down ? trigger.down : trigger.up).persistent.Add(new KeyValuePair<Object, string>(target, handler));
 		}
 
 		static Type EngineType(string name)

@@ -106,6 +106,21 @@ public static class UnityPlayer
 				Console.WriteLine(Click(line.Substring(line.IndexOf(' ') + 1).Trim()) ? "clicked " + parts[1] : "no active object or handler named " + parts[1]);
 				PlayerLoop.RunSeconds(1f);
 				break;
+			case "hold":
+				// A held press: pointer down on the active object of that name, frames, pointer up.
+				var pressed = parts.Length < 2 ? null : PlayerLoop.FindActive(parts[1]);
+				if (pressed == null) { Console.WriteLine("usage: hold NAME SECONDS (an active object)"); break; }
+				float held;
+				if (parts.Length < 3 || !float.TryParse(parts[2], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out held)) held = 1f;
+				var press = new PointerEventData(EventSystem.current) { position = Vector2.zero };
+				foreach (var h in pressed.GetComponents<IPointerDownHandler>()) h.OnPointerDown(press);
+				// As the event system does, the drag handler at or above the pressed object is told a drag may begin.
+				(pressed.GetComponentInParent<IDragHandler>() as IInitializePotentialDragHandler)?.OnInitializePotentialDrag(press);
+				PlayerLoop.RunSeconds(held);
+				foreach (var h in pressed.GetComponents<IPointerUpHandler>()) h.OnPointerUp(press);
+				Console.WriteLine("held " + parts[1]);
+				PlayerLoop.RunSeconds(1f);
+				break;
 			case "copy":
 				// Text the user copied elsewhere: the device clipboard the SDK reads.
 				SdkTest.Clipboard = parts.Length < 2 ? "" : line.Substring(line.IndexOf(' ') + 1).Trim();
@@ -119,7 +134,7 @@ public static class UnityPlayer
 				PlayerLoop.Frame();
 				break;
 			default:
-				Console.WriteLine("commands: click NAME, wait SECONDS, type NAME TEXT, copy TEXT, screen, quit");
+				Console.WriteLine("commands: click NAME, hold NAME SECONDS, wait SECONDS, type NAME TEXT, copy TEXT, screen, quit");
 				break;
 		}
 		return true;
@@ -174,6 +189,9 @@ public static class UnityPlayer
 			var buttons = panel.GetComponentsInChildren<Button>().Select(b => b.name).Distinct().ToList();
 			if (buttons.Count > 0) sb.Append("  buttons: ").Append(string.Join(", ", buttons)).Append('\n');
 		}
+		// The story dialog's current line, on the 3D canvas (Canvas3DManager) beside the UI pages.
+		var dialog = PanelDialog.self;
+		if (dialog != null && dialog.textDialog.gameObject.activeInHierarchy && dialog.textDialog.text.Length > 0) sb.Append("[dialog] ").Append(dialog.textDialog.text).Append('\n');
 		// The floating word tips shown over every screen.
 		foreach (var root in PlayerLoop.Roots)
 			foreach (var tip in root.GetComponentsInChildren<ShowWordTips>())

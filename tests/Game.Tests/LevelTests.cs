@@ -102,11 +102,11 @@ public class LevelTests : GameTest
 		for (int i = 0; i < n; i++) Hit(SpawnEnemy(50), 60);
 	}
 
-	/// <summary>Kills the goal's ten enemies and runs until the success panel has shown its rewards.</summary>
+	/// <summary>Kills the goal's ten enemies and runs until the success panel (after chapter 1's end dialog) has shown its rewards.</summary>
 	static PanelSuccess Win()
 	{
 		Kill(10);
-		PlayerLoop.RunSeconds(12);
+		PlayerLoop.RunSeconds(20);
 		Assert.Equal(GameState.Win, GameManager.Instance.gamestate);
 		Assert.True(IsOpen(EnumUIType.PanelSuccess));
 		return Ui(EnumUIType.PanelSuccess).GetComponent<PanelSuccess>();
@@ -344,10 +344,7 @@ public class LevelTests : GameTest
 	[Fact]
 	public void AChapterEndDialogComesBeforeTheSuccessPanelAndSkipEndsIt()
 	{
-		StartLevel(2, passed: 1);
-		var mgr = StoryDialogMgr.self;
-		mgr.storyDialog = mgr.storyDialog.Append(new StroyDialog { chapterI = 2, dialogPath = DialogPath.Path_ChapterEnd,
-			dialogList = new[] { new StroyDialog.DialogLine { dialogTx = "a", delaytime = 3 }, new StroyDialog.DialogLine { dialogTx = "b", delaytime = 3 } } }).ToArray();
+		StartLevel(0);
 		Kill(10);
 		PlayerLoop.RunSeconds(6);
 		Assert.True(IsOpen(EnumUIType.PanelJuqing));
@@ -399,9 +396,8 @@ public class LevelTests : GameTest
 		var tips = Ui(EnumUIType.PanelTutorial).GetComponent<PanelTutorial>().tips;
 		Assert.True(tips[(int)TeachEnum.GamePanel_Forward].activeSelf);
 		Assert.False(tips[(int)TeachEnum.GamePanel_Attack].activeSelf);
-		var pad = Hud.controlPad[0].GetComponent<Joy2>();
 		float z = Player.Instance.transform.position.z;
-		pad.OnInitializePotentialDrag(new UnityEngine.EventSystems.PointerEventData(null) { position = new Vector2(Screen.width, 0) });
+		Assert.True(UnityPlayer.Run("hold btnMoveRight 0.5"));
 		Assert.False(IsOpen(EnumUIType.PanelTutorial));
 		Frames(1);
 		Assert.True(Player.Instance.transform.position.z > z);
