@@ -46,15 +46,21 @@ public class LevelTests : GameTest
 		PlayerLoop.RunFrames(2);
 	}
 
-	/// <summary>Skill 0 until the goal's ten enemies have fallen, then runs until the success panel has shown its rewards.</summary>
-	static PanelSuccess Win()
+	/// <summary>Skill 0 until the goal's ten enemies have fallen.</summary>
+	static void FightToTheGoal()
 	{
-		for (int i = 0; i < 30 && GameManager.Instance.gamestate == GameState.GameRun; i++)
+		for (int i = 0; i < 30 && Level.curLevelEnemyKillCnt < 10; i++)
 		{
 			Click("btnSkill0");
-			PlayerLoop.RunSeconds(5);
+			for (int f = 0; f < 150 && Level.curLevelEnemyKillCnt < 10; f++) PlayerLoop.Frame();
 		}
-		PlayerLoop.RunSeconds(8);
+	}
+
+	/// <summary>Fights to the goal and runs until the success panel (after chapter 1's end dialog) has shown its rewards.</summary>
+	static PanelSuccess Win()
+	{
+		FightToTheGoal();
+		PlayerLoop.RunSeconds(20);
 		Assert.Equal(GameState.Win, GameManager.Instance.gamestate);
 		Assert.True(IsOpen(EnumUIType.PanelSuccess));
 		return Ui(EnumUIType.PanelSuccess).GetComponent<PanelSuccess>();
@@ -307,11 +313,8 @@ public class LevelTests : GameTest
 	[Fact]
 	public void AChapterEndDialogComesBeforeTheSuccessPanelAndSkipEndsIt()
 	{
-		StartLevel(2, passed: 1);
-		var mgr = StoryDialogMgr.self;
-		mgr.storyDialog = mgr.storyDialog.Append(new StroyDialog { chapterI = 2, dialogPath = DialogPath.Path_ChapterEnd,
-			dialogList = new[] { new StroyDialog.DialogLine { dialogTx = "a", delaytime = 3 }, new StroyDialog.DialogLine { dialogTx = "b", delaytime = 3 } } }).ToArray();
-		Kill(10);
+		StartLevel(0);
+		FightToTheGoal();
 		PlayerLoop.RunSeconds(6);
 		Assert.True(IsOpen(EnumUIType.PanelJuqing));
 		Assert.False(IsOpen(EnumUIType.PanelSuccess));
@@ -362,9 +365,8 @@ public class LevelTests : GameTest
 		var tips = Ui(EnumUIType.PanelTutorial).GetComponent<PanelTutorial>().tips;
 		Assert.True(tips[(int)TeachEnum.GamePanel_Forward].activeSelf);
 		Assert.False(tips[(int)TeachEnum.GamePanel_Attack].activeSelf);
-		var pad = Hud.controlPad[0].GetComponent<Joy2>();
 		float z = Player.Instance.transform.position.z;
-		pad.OnInitializePotentialDrag(new UnityEngine.EventSystems.PointerEventData(null) { position = new Vector2(Screen.width, 0) });
+		Assert.True(UnityPlayer.Run("hold btnMoveRight 0.5"));
 		Assert.False(IsOpen(EnumUIType.PanelTutorial));
 		PlayerLoop.RunSeconds(1);
 		Assert.True(Player.Instance.transform.position.z > z);
