@@ -21,6 +21,8 @@ public class LevelTests : GameTest
 		PlayerLoop.LoadScene("Data");
 		PlayerLoop.RunFrames(2);
 		Data.savePassChapterI = passed;
+		// The player has seen the opening, as a new game's first start does.
+		Data.isPassStartCG = true;
 		Data.selectChapterI = chapter;
 		setup?.Invoke();
 		Level.loadGameLevel(chapter);
@@ -432,7 +434,12 @@ public class LevelTests : GameTest
 		PlayerLoop.RunSeconds(2);
 		Click("gObjKO");
 		Assert.Equal(0, Level.curLevelUseFatalSkillCnt);
-		for (int i = 0; i < 120 * 30 && Level.CurDodgeRate < Level.MaxDodgeNum; i++) PlayerLoop.Frame();
+		for (int i = 0; i < 30 && Level.CurDodgeRate < Level.MaxDodgeNum; i++)
+		{
+			Click("btnSkill0");
+			for (int f = 0; f < 150 && Level.CurDodgeRate < Level.MaxDodgeNum; f++) PlayerLoop.Frame();
+		}
+		PlayerLoop.RunSeconds(1);
 		Click("gObjKO");
 		Assert.Equal(1, Level.curLevelUseFatalSkillCnt);
 		Assert.Equal(0f, Level.CurDodgeRate);
@@ -537,6 +544,8 @@ public class LevelTests : GameTest
 		var at = Player.Instance.transform.position;
 		var vehicle = Object.Instantiate(Resources.Load<GameObject>("Vehicle/Vehicle"), new Vector3(at.x, at.y - 0.55f, at.z), Quaternion.identity).GetComponent<Vehicle>();
 		Assert.Same(vehicle, Vehicle.Instance);
+		// A racing stretch: the hero checks for a vehicle in fly-shoot mode.
+		Level.curGameMode = GameMode.FlyShoot;
 		PlayerLoop.RunSeconds(1);
 		Assert.True(vehicle.transform.position.z > at.z);
 		float fly = CameraManager.Instance.flyShootSpeed;
