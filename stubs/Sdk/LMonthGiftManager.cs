@@ -1,4 +1,4 @@
-// Stands in for the company SDK: the month gift. None is on sale; only a test's SdkTest.MonthGiftOnSale or MonthGiftResult makes one.
+// Stands in for the company SDK: the month gift. On sale once the game sets its charges; its purchase answers unpaid unless a test sets SdkTest.PaySucceeds.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -37,6 +37,7 @@ public static class LMonthGiftManager
 {
 	static Action<bool, bool> onResult;
 	static bool hasBuy;
+	static List<int> chargeIds = new List<int>();
 
 	// An ordinary channel's month gift is the RMB one, at its first price.
 	public static MonthGiftTypeEnum MonthGiftType
@@ -56,7 +57,7 @@ public static class LMonthGiftManager
 
 	public static bool GetHasMonthGift()
 	{
-		return hasBuy || SdkTest.MonthGiftOnSale;
+		return hasBuy || chargeIds.Count > 0;
 	}
 
 	public static bool GetIsMonthGiftHasBuy()
@@ -66,6 +67,7 @@ public static class LMonthGiftManager
 
 	public static void SetMonthGiftChargeId(MonthGiftTypeEnum type, List<int> ids)
 	{
+		chargeIds = new List<int>(ids);
 		Debug.Log("[SDK] month gift " + type + " charges " + string.Join(",", ids));
 	}
 
@@ -76,11 +78,18 @@ public static class LMonthGiftManager
 		Report(false, false);
 	}
 
-	// Bought only when one is on sale and a test lets purchases succeed.
+	// Bought only when one is on sale (the charge at MonthGiftPriceUse) and a test lets purchases succeed.
 	public static void OnBuyMonthGiftButtonClick()
 	{
-		bool paid = SdkTest.MonthGiftOnSale && SdkTest.PaySucceeds;
-		Debug.Log(hasBuy || SdkTest.MonthGiftOnSale ? "[SDK] month gift " + (paid ? "bought" : "unpaid") : "[SDK] no month gift on sale");
+		if (chargeIds.Count == 0)
+		{
+			Debug.Log("[SDK] no month gift on sale");
+			Report(false, false);
+			return;
+		}
+		int chargeId = chargeIds[MonthGiftPriceUse];
+		bool paid = SdkTest.PaySucceeds;
+		Debug.Log("[SDK] month gift charge " + chargeId + " (" + LPaymentConfigManager.GetChargePrice(chargeId) + " RMB): " + (paid ? "bought" : "unpaid"));
 		Report(paid, paid);
 	}
 
@@ -103,5 +112,6 @@ public static class LMonthGiftManager
 	{
 		onResult = null;
 		hasBuy = false;
+		chargeIds = new List<int>();
 	}
 }

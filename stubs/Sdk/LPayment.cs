@@ -85,7 +85,7 @@ public class LPayment
 	}
 
 	public LPaySDK paySDK = new LPaySDK();
-	LOnStartPayListener listener;
+	internal LOnStartPayListener listener;
 
 	public void SetPaymentListener(LOnStartPayListener payListener)
 	{

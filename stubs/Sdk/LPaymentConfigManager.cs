@@ -30,6 +30,7 @@ public static class LPaymentConfigManager
 	static Dictionary<int, LPayItem> items;
 	static Dictionary<int, int> chargeOfItem;
 	static Dictionary<int, LChargeItem> charges;
+	static Dictionary<int, float> chargePrices;
 	static Dictionary<string, string> texts;
 
 	// The row of the item (a copy); an item without a row has no price (both prices 0).
@@ -61,6 +62,15 @@ public static class LPaymentConfigManager
 		return chargeId;
 	}
 
+	// The price of a charge (a month gift's), 0 without one.
+	internal static float GetChargePrice(int chargeId)
+	{
+		Load();
+		float price;
+		chargePrices.TryGetValue(chargeId, out price);
+		return price;
+	}
+
 	internal static string GetText(string key)
 	{
 		Load();
@@ -78,6 +88,7 @@ public static class LPaymentConfigManager
 		Dictionary<int, LPayItem> newItems = new Dictionary<int, LPayItem>();
 		chargeOfItem = new Dictionary<int, int>();
 		charges = new Dictionary<int, LChargeItem>();
+		chargePrices = new Dictionary<int, float>();
 		texts = new Dictionary<string, string>();
 		using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "payconfig.json"))))
 		{
@@ -98,7 +109,15 @@ public static class LPaymentConfigManager
 			}
 			foreach (JsonProperty p in root.GetProperty("charges").EnumerateObject())
 			{
-				charges[int.Parse(p.Name)] = new LChargeItem { isGift = p.Value.GetProperty("isGift").GetBoolean() };
+				JsonElement e;
+				if (p.Value.TryGetProperty("isGift", out e))
+				{
+					charges[int.Parse(p.Name)] = new LChargeItem { isGift = e.GetBoolean() };
+				}
+				if (p.Value.TryGetProperty("priceInRMB", out e))
+				{
+					chargePrices[int.Parse(p.Name)] = e.GetSingle();
+				}
 			}
 			foreach (string key in new[] { "help", "about" })
 			{

@@ -9,8 +9,6 @@ public static class SdkTest
 	public static bool PaySucceeds;
 	// The next ad finishes (one ad only).
 	public static bool AdFinishes;
-	// A month gift is on sale (not yet bought) while true.
-	public static bool MonthGiftOnSale;
 
 	// What the platform clipboard holds.
 	public static string Clipboard
@@ -23,6 +21,12 @@ public static class SdkTest
 	public static void MonthGiftResult(bool result, bool isBuy)
 	{
 		LMonthGiftManager.Report(result, isBuy);
+	}
+
+	// The SDK offers the small charge gift through the game's payment listener.
+	public static void ShowLittleChargeGift()
+	{
+		LPayment.Instance.listener.ShowLittleChargeGift();
 	}
 
 #pragma warning disable CA2255
@@ -39,7 +43,6 @@ public static class SdkTest
 	{
 		PaySucceeds = false;
 		AdFinishes = false;
-		MonthGiftOnSale = false;
 		SdkLoop.Clear();
 		LGameEventDispatcher.Clear();
 		LJoymeng.Reset();

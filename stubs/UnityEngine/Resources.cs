@@ -99,13 +99,15 @@ namespace UnityEngine
 			var go = new GameObject(name, true, true);
 			assets[key] = go;
 			Type t = GameComponentType(name);
-			if (t != null)
+			// A prefab whose component sits on a child has its layout in Settings/<its path>.json.
+			bool layout = path != name && File.Exists(Path.Combine(AppContext.BaseDirectory, "Resources", "Settings", path + ".json"));
+			if (t != null && !layout)
 			{
 				var c = go.AddComponent(t);
 				Placeholders.Fill(c);
 				Placeholders.ApplySettings(c);
 			}
-			else Placeholders.ApplySettings(go.transform, go, name);
+			else Placeholders.ApplySettings(go.transform, go, layout ? path : name);
 			return go;
 		}
 

@@ -49,7 +49,10 @@ public static class UnityPlayer
 	public static int Main(string[] args)
 	{
 		RealTime = true;
+		// The engine seeds Random from the clock at start; tests keep the fixed seed.
+		UnityEngine.Random.seed = Environment.TickCount;
 		AndroidJavaClass.OnExit = () => { PlayerLoop.Quit(); Environment.Exit(0); };
+		PlayerLoop.OnFrame += PrintTips;
 		Boot();
 		if (!Console.IsInputRedirected) Console.WriteLine(Screen());
 		bool any = false;
@@ -179,5 +182,19 @@ public static class UnityPlayer
 			foreach (var tip in root.GetComponentsInChildren<ShowWordTips>())
 				if (tip.wordTip != null && !string.IsNullOrEmpty(tip.wordTip.text)) sb.Append("[tip] ").Append(tip.wordTip.text).Append('\n');
 		return sb.ToString();
+	}
+
+	static HashSet<string> tipsShown = new HashSet<string>();
+
+	/// <summary>Prints a word tip (floating, or a panel's own textTips) as it shows: a short one (0.5 s) is gone before `screen` can look.</summary>
+	static void PrintTips()
+	{
+		var now = new HashSet<string>();
+		foreach (var root in PlayerLoop.Roots)
+			foreach (var text in root.GetComponentsInChildren<Text>())
+				if ((text.name == "textTips" || text.GetComponentInParent<ShowWordTips>() != null) && !string.IsNullOrEmpty(text.text)) now.Add(text.text);
+		foreach (var tip in now)
+			if (!tipsShown.Contains(tip)) Console.WriteLine("[tip] " + tip);
+		tipsShown = now;
 	}
 }

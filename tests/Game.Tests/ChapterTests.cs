@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -58,12 +59,15 @@ public class ChapterTests : GameTest
 		Assert.NotNull(Ui(EnumUIType.GamePanel));
 		Assert.Null(Ui(EnumUIType.PanelChapterGoal));
 		Assert.Null(Ui(EnumUIType.PanelLoading));
+		Assert.Null(Ui(EnumUIType.PanelTutorial));
 	}
 
 	[Fact]
 	public void ALockedPlanetShowsItsTipAfterTheCarouselTurns()
 	{
 		ToChapterList();
+		var tips = Ui(EnumUIType.PanelTutorial).GetComponent<PanelTutorial>().tips;
+		Assert.Equal(new[] { (int)TeachEnum.PanelSelectChapter_SelectStar }, Enumerable.Range(0, tips.Length).Where(i => tips[i].activeSelf));
 		var panel = Ui(EnumUIType.PanelSelectChapter).GetComponent<PanelSelectChapter>();
 		Click("btnStar1");
 		Assert.Equal(1, Data.curSelectPlane);
@@ -222,11 +226,13 @@ public class ChapterTests : GameTest
 		ToChapterList();
 		Click("btnParadiseLost");
 		var panel = Ui(EnumUIType.PanelParadiseLost).GetComponent<PanelParadiseLost>();
+		Assert.Equal(-12.2f, panel.tfPetCard[0].position.x, 3);
+		Assert.Equal(0.8f, panel.tfPetCard[0].localScale.x, 3);
+		Assert.Equal(new[] { 2 }, Enumerable.Range(0, 5).Where(i => panel.goSelect[i].activeSelf));
 		Click("btnNext");
 		Assert.Equal(12.4f, panel.tfPetCard[0].position.x, 3);
 		Assert.Equal(0.1f, panel.tfPetCard[3].position.x, 3);
-		Assert.True(panel.goSelect[3].activeSelf);
-		Assert.False(panel.goSelect[2].activeSelf);
+		Assert.Equal(new[] { 3 }, Enumerable.Range(0, 5).Where(i => panel.goSelect[i].activeSelf));
 		Click("btnStart");
 		Assert.NotNull(Ui(EnumUIType.PanelParadiseLost));
 		Assert.Equal("Data", PlayerLoop.SceneName);

@@ -40,6 +40,9 @@ public class HeroTests : GameTest
 		Click("btnNext");
 		Click("btnNext");
 		Assert.Equal(1, DataManager.Instance.curPlayerI);
+		// An unowned hero shows its buy buttons, not the upgrade.
+		Assert.False(UnityPlayer.Click("btnLevelUp"));
+		Assert.NotNull(Panel("buyContent/btnBuy"));
 		Click("btnStart");
 		Assert.Contains(DataManager.Instance.panelShowTips.GetComponentsInChildren<Text>(), t => t.text == Lang("当前角色尚未购买！"));
 		Assert.Equal(0, DataManager.Instance.curPlayerI);

@@ -104,6 +104,7 @@ public class MainMenuTests : GameTest
 		Boot();
 		var sound = SoundManager.self;
 		Click("btnSetting");
+		Assert.Null(Panel("btnHelp") ?? Panel("btnAbout") ?? Panel("btnMore"));
 		Click("musicOn");
 		Assert.False(sound.beAllSoundPlay);
 		Assert.Equal(0f, sound.bgAS.volume);

@@ -79,7 +79,7 @@ public class ShopTests : GameTest
 		var shop = Open(EnumUIType.PanelShop).GetComponent<PanelShop>();
 		Click("btnMenu2");
 		var shown = shop.rectGrid[2].GetComponentsInChildren<ShopItem>().Select(s => s.itemId).ToList();
-		Assert.Equal(new[] { ItemIdEnum.ChongWuDaLiBao, ItemIdEnum.BaiYinVIP, ItemIdEnum.SaiLuoGift }, shown);
+		Assert.Equal(new[] { ItemIdEnum.ChongWuDaLiBao, ItemIdEnum.BaiYinVIP, ItemIdEnum.SaiLuoGift, ItemIdEnum.MonthForCM }, shown);
 		// Viewing the all-heroes pack with every hero owned marks it bought, saved.
 		Assert.Equal(1, PlayerPrefs.GetInt("isBuyQuanJueSeLiBao"));
 	}
@@ -124,7 +124,7 @@ public class ShopTests : GameTest
 	}
 
 	[Fact]
-	public void GiftCloseAnswersTheSdkOrGrantsNothingWithoutAMonthGift()
+	public void GiftCloseAnswersTheSdkWithACancel()
 	{
 		Boot();
 		var gift = OpenVipPage();
@@ -135,7 +135,6 @@ public class ShopTests : GameTest
 		PlayerLoop.RunFrames(2);
 		Assert.Equal(PayResultCode.RESULT_CODE_CANCEL, code);
 		Assert.Null(UIManager.mInstance.GetUIObject(EnumUIType.PanelGift));
-		OpenVipPage().OnClickClose();
 		Assert.False(Data.isVipzz || Data.isVipby);
 		Assert.Equal(0, Diamonds);
 	}
@@ -197,6 +196,20 @@ public class ShopTests : GameTest
 	}
 
 	[Fact]
+	public void LittleChargeGiftOpensThroughThePayListenerAndItsCancelClosesIt()
+	{
+		Boot();
+		SdkTest.ShowLittleChargeGift();
+		PlayerLoop.RunFrames(2);
+		var panel = UIManager.mInstance.GetUIObject(EnumUIType.PanelXiaoTanChuang);
+		Assert.Equal("0/5 领取", panel.GetComponentInChildren<PanelXiaoTanChuang>().btnText.text);
+		Click("PanelXiaoTanChuang(Clone)/panel/cancelBtn");
+		Assert.Null(UIManager.mInstance.GetUIObject(EnumUIType.PanelXiaoTanChuang));
+		Assert.Equal(0, Diamonds);
+		Assert.Empty(PlayerLoop.Exceptions);
+	}
+
+	[Fact]
 	public void SdkOpensLevelsAndReadsProgress()
 	{
 		Boot();
@@ -218,12 +231,14 @@ public class ShopTests : GameTest
 	// --- 24. Month package ---
 
 	[Fact]
-	public void MonthPackageWithNoneOnSaleBuysNothing()
+	public void MonthPackageOpensFromTheHeroScreenAndItsBuyAnswersUnpaid()
 	{
 		Boot();
 		Click("btnStart");
-		Assert.Null(PlayerLoop.FindActive("btnMonth"));
-		var month = Open(EnumUIType.MonthlyPackage).GetComponent<MonthlyPackage>();
+		Click("btnMonth");
+		var month = UIManager.mInstance.GetUIObject(EnumUIType.MonthlyPackage).GetComponent<MonthlyPackage>();
+		Assert.Equal("金币X68000", month.coinNum.text);
+		Assert.Equal("30元/月", month.priceText.text);
 		Assert.True(month.btnBuy.activeSelf);
 		Assert.False(month.btnAlreadyGet.activeSelf);
 		Click("MonthlyPackage(Clone)/btnBuy");
@@ -260,7 +275,6 @@ public class ShopTests : GameTest
 	public void AMonthGiftOnSaleShowsInTheShopAndClosingTheVipPageGrantsTheVipGifts()
 	{
 		Boot();
-		SdkTest.MonthGiftOnSale = true;
 		Open(EnumUIType.PanelShop);
 		Click("btnMenu2");
 		Click("MonthForCM/btnBuy");
