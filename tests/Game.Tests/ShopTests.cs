@@ -79,7 +79,7 @@ public class ShopTests : GameTest
 		var shop = Open(EnumUIType.PanelShop).GetComponent<PanelShop>();
 		Click("btnMenu2");
 		var shown = shop.rectGrid[2].GetComponentsInChildren<ShopItem>().Select(s => s.itemId).ToList();
-		Assert.Equal(new[] { ItemIdEnum.ChongWuDaLiBao, ItemIdEnum.BaiYinVIP, ItemIdEnum.SaiLuoGift }, shown);
+		Assert.Equal(new[] { ItemIdEnum.ChongWuDaLiBao, ItemIdEnum.BaiYinVIP, ItemIdEnum.SaiLuoGift, ItemIdEnum.MonthForCM }, shown);
 		// Viewing the all-heroes pack with every hero owned marks it bought, saved.
 		Assert.Equal(1, PlayerPrefs.GetInt("isBuyQuanJueSeLiBao"));
 	}
@@ -109,10 +109,9 @@ public class ShopTests : GameTest
 	}
 
 	[Fact]
-	public void GiftCloseRefusesTheChargeThatTookItOverOrGrantsNothingWithoutAMonthGift()
+	public void GiftCloseRefusesTheChargeThatTookItOverAndGrantsNothing()
 	{
 		Boot();
-		SdkTest.MonthGiftOnSale = true;
 		var gift = OpenVipPage();
 		// A silver VIP charge while the VIP page is open takes that page over: closing it refuses
 		// the charge instead of granting the page's month gifts.
@@ -120,10 +119,7 @@ public class ShopTests : GameTest
 		gift.OnClickClose();
 		PlayerLoop.RunFrames(2);
 		Assert.Null(UIManager.mInstance.GetUIObject(EnumUIType.PanelGift));
-		Assert.Equal(0, Diamonds);
 		Assert.Equal(0, PlayerPrefs.GetInt("isVipzz"));
-		SdkTest.MonthGiftOnSale = false;
-		OpenVipPage().OnClickClose();
 		Assert.False(Data.isVipzz || Data.isVipby);
 		Assert.Equal(0, Diamonds);
 	}
@@ -185,6 +181,20 @@ public class ShopTests : GameTest
 	}
 
 	[Fact]
+	public void LittleChargeGiftOpensThroughThePayListenerAndItsCancelClosesIt()
+	{
+		Boot();
+		SdkTest.ShowLittleChargeGift();
+		PlayerLoop.RunFrames(2);
+		var panel = UIManager.mInstance.GetUIObject(EnumUIType.PanelXiaoTanChuang);
+		Assert.Equal("0/5 领取", panel.GetComponentInChildren<PanelXiaoTanChuang>().btnText.text);
+		Click("PanelXiaoTanChuang(Clone)/panel/cancelBtn");
+		Assert.Null(UIManager.mInstance.GetUIObject(EnumUIType.PanelXiaoTanChuang));
+		Assert.Equal(0, Diamonds);
+		Assert.Empty(PlayerLoop.Exceptions);
+	}
+
+	[Fact]
 	public void SdkOpensLevelsAndReadsProgress()
 	{
 		Boot();
@@ -206,12 +216,14 @@ public class ShopTests : GameTest
 	// --- 24. Month package ---
 
 	[Fact]
-	public void MonthPackageWithNoneOnSaleBuysNothing()
+	public void MonthPackageOpensFromTheHeroScreenAndItsBuyAnswersUnpaid()
 	{
 		Boot();
 		Click("btnStart");
-		Assert.Null(PlayerLoop.FindActive("btnMonth"));
-		var month = Open(EnumUIType.MonthlyPackage).GetComponent<MonthlyPackage>();
+		Click("btnMonth");
+		var month = UIManager.mInstance.GetUIObject(EnumUIType.MonthlyPackage).GetComponent<MonthlyPackage>();
+		Assert.Equal("金币X68000", month.coinNum.text);
+		Assert.Equal("30元/月", month.priceText.text);
 		Assert.True(month.btnBuy.activeSelf);
 		Assert.False(month.btnAlreadyGet.activeSelf);
 		Click("MonthlyPackage(Clone)/btnBuy");
@@ -248,7 +260,6 @@ public class ShopTests : GameTest
 	public void AMonthGiftOnSaleShowsInTheShopAndClosingTheVipPageGrantsTheVipGifts()
 	{
 		Boot();
-		SdkTest.MonthGiftOnSale = true;
 		Open(EnumUIType.PanelShop);
 		Click("btnMenu2");
 		Click("MonthForCM/btnBuy");
