@@ -30,6 +30,7 @@ namespace UnityEngine
 		float stateBaseClock;
 		float playSpeed = 1f;
 		int plays;
+		bool disabled;
 
 		// Without clips every state is taken to last one second.
 		const float StateLength = 1f;
@@ -121,6 +122,16 @@ namespace UnityEngine
 				foreach (var b in list) b.OnStateExit(this, new AnimatorStateInfo(r.entered, 1f), 0);
 			if (map.TryGetValue(state, out list))
 				foreach (var b in list) b.OnStateEnter(this, info, 0);
+		}
+
+		/// <summary>An object switched off and on again starts over in the controller's first state, as an animator that does not keep its state does.</summary>
+		internal void Disabled() { disabled = true; }
+
+		internal void Enabled()
+		{
+			if (!disabled || states.Length == 0) return;
+			disabled = false;
+			Play(states[0].Split(':')[0], -1, 0f);
 		}
 
 		/// <summary>Updates every enabled animator of an active object, after the scripts' Update.</summary>

@@ -71,6 +71,7 @@ namespace UnityEngine
 			foreach (var c in g.components.ToArray())
 			{
 				if (c is MonoBehaviour mb) Wake(mb);
+				if (c is Animator a) a.Enabled();
 				if (!g.activeInHierarchy) return;
 			}
 			foreach (var ch in g.transform.children.ToArray())
@@ -92,6 +93,7 @@ namespace UnityEngine
 					}
 					mb.StopAllCoroutines();
 				}
+				else if (c is Animator a) a.Disabled();
 			foreach (var ch in g.transform.children.ToArray())
 				if (!ch.go.activeInHierarchy) Deactivate(ch.go);
 		}

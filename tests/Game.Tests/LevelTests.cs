@@ -192,12 +192,20 @@ public class LevelTests : GameTest
 	}
 
 	[Fact]
-	public void AHeroWhoDoesNotFightIsBeatenAndTheReviveCountdownsEndFailsTheLevelWithGetStrongerAndRepeat()
+	public void AHeroWhoDoesNotFightHasThePetsTurnThenIsBeatenAndTheReviveCountdownsEndFailsTheLevelWithGetStrongerAndRepeat()
 	{
-		StartLevel(2, passed: 1);
+		StartLevel(2, passed: 1, setup: () => { Data._savePets[0].isHave = true; Data.curPetI = 0; });
+		Player hero = Player.Instance;
 		Data.isNoDead = false;
-		for (int i = 0; i < 120 * 30 && !Hud.tfRevive.gameObject.activeSelf; i++) PlayerLoop.Frame();
+		bool petCame = false;
+		for (int i = 0; i < 120 * 30 && !Hud.tfRevive.gameObject.activeSelf; i++)
+		{
+			PlayerLoop.Frame();
+			petCame |= Level.CurIsUsePet;
+		}
 		Assert.True(Hud.tfRevive.gameObject.activeSelf);
+		Assert.True(petCame);
+		Assert.Same(hero, Player.Instance);
 		Assert.True(Player.Instance.curHp <= 0);
 		Assert.Equal("100钻石复活", Hud.textRevive.text);
 		PlayerLoop.RunSeconds(5);
