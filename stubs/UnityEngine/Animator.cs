@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Animator: keeps its parameters and the state last played, and runs the StateMachineBehaviours of that state from a state→behaviour map that the settings of its object hold (there is no controller asset).
+// Stand-in for UnityEngine.Animator: keeps its parameters and the state last played (its first state again when its object is switched back on), and runs the StateMachineBehaviours of that state from a state→behaviour map that the settings of its object hold (there is no controller asset).
 using System;
 using System.Collections.Generic;
 using System.Collections.Immutable;
