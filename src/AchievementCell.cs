@@ -66,8 +66,9 @@ public class AchievementCell : MonoBehaviour
 	public void OnClickReveive()
 	{
 		if (!canGet) { return; }
-		// The reward always goes out as JinBi, whatever itemType was passed in; canGet stays true,
-		// so a second click grants the reward again.
+		// The reward always goes out as JinBi, whatever itemType was passed in; canGet is cleared
+		// first, so a second click does nothing.
+		canGet = false;
 		Payment.Instance.AddItem(ItemIdEnum.JinBi, num);
 		DataManager.Instance.SetSaveData();        
 	}
