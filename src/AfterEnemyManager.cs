@@ -205,6 +205,10 @@ public class AfterEnemyManager : MonoBehaviour
     public void Dead()
     {
         enemyCount--;
+        if (!isCanThink && afterEnemys.Count == enemyCount)
+        {
+            isCanThink = true;
+        }
     }
 
     /// <summary>
