@@ -57,6 +57,7 @@ public class AnimatorPlayerFatalSkill : StateMachineBehaviour {
 	}
 	
 	public override void OnStateExit (Animator animator, AnimatorStateInfo stateInfo, int layerIndex){
+		animator.speed = 1f;
 		// The KO text is hidden only if the game panel still exists.
 		if (Singleton<UIManager>.mInstance.GetUIObject (EnumUIType.GamePanel) != null) {
 			Singleton<UIManager>.mInstance.panelGame.HideKoWorld ();	
