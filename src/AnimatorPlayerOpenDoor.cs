@@ -33,7 +33,10 @@ public class AnimatorPlayerOpenDoor : StateMachineBehaviour
             Player.Instance.SetAnimation(PlayerStateType.Move);
             animator.speed = 1f;
             Player.Instance.organTf.SetOrganActive();
-            Player.Instance.OpenDoorSkill.gameObject.SetActive(false);
+            if (Player.Instance.OpenDoorSkill)
+            {
+                Player.Instance.OpenDoorSkill.gameObject.SetActive(false);
+            }
 		}
     }
 }
