@@ -107,6 +107,8 @@ public class AnimatorPlayerSkill : StateMachineBehaviour
         if (curSkill.gameObject.activeSelf)
         {
             curSkill.gameObject.SetActive(false);
+            Player.Instance.isGravity = true;
+            animator.speed = 1f;
         }
         //允许敌人技能(ipad的障碍物消失了)
         LevelManger.Instance.SetEnemyBlock(false);
