@@ -200,7 +200,7 @@ public class AttackCollider : MonoBehaviour
         param.setBound(damagePoint.isBound);
         param.SetForce(force);
 
-        param.setAttackBuff((attackBuffRate > buffRate/100) ? AttackBuff.None : attackBuff);
+        param.setAttackBuff((attackBuffRate > buffRate/100) ? attackBuff : AttackBuff.None);
         param.SetHurtType(damagePoint.hurtType);
         param.SetDamage(damage);
         param.SetCrit(isCrtical);
