@@ -69,6 +69,7 @@ public class DefaultSDKInfImpl : LSDKInf {
 	public void UpgradeItem(int itemId, int changeLevel, bool isBasicDataAlreadyChanged){
 		if (isBasicDataAlreadyChanged) {
 			UnityEngine.Debug.LogError ("基础表已经处理完成了，不需要同步基础表");
+			return;
 		}
 		LItemManager.Instance.SynchronizeItem (itemId, 1, 1);
 	}
