@@ -139,8 +139,10 @@ public class DistanceAttack : MonoBehaviour
                     attackParam.percentDamage = damagePoint.percentDamage;
 
                     //特殊技能判定
+                    SpecialType tmpSpecialType = specialAttack.type;
                     if (UnityEngine.Random.Range(0, 100) >= specialAttack.specialTypeRate * 100) specialAttack.type = SpecialType.None;
                     tmpEnemys[i].ReceiveAttack(attackParam, specialAttack);
+                    specialAttack.type = tmpSpecialType;
 
 
                     if (selfType == SelfType.Player || selfType == SelfType.Pet)
@@ -190,8 +192,10 @@ public class DistanceAttack : MonoBehaviour
                     {
                         AttackParam attackParam = new AttackParam(roleBase, damagePoint);
                         //特殊技能判定
+                        SpecialType tmpSpecialType = specialAttack.type;
                         if (UnityEngine.Random.Range(0, 100) >= specialAttack.specialTypeRate * 100) specialAttack.type = SpecialType.None;
                         target.ReceiveAttack(attackParam, specialAttack);
+                        specialAttack.type = tmpSpecialType;
                         if (damagePoint.hitAC != null && isCanPlayAudio)
                         {
                             isCanPlayAudio = false;
