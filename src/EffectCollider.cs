@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 /// <summary>
 /// Trigger hitbox, often moving, pooled through RoleSpawn; SubInit runs per spawn and resets state.
@@ -341,15 +342,15 @@ public class EffectCollider : RoleSpawn
         {
             string[] tmpSkillAttributes = tmpStr.Split(';');
             string[] tmpParam = tmpSkillAttributes[damagePoint.nodeId].Split(',');
-            damagePoint.AttackArgument = float.Parse(tmpParam[0]);
-            damagePoint.Value = float.Parse(tmpParam[1]);
+            damagePoint.AttackArgument = float.Parse(tmpParam[0], CultureInfo.InvariantCulture);
+            damagePoint.Value = float.Parse(tmpParam[1], CultureInfo.InvariantCulture);
         }
         //攻击基础值+攻击增量
         else if (tmpStr.Contains(","))
         {
             string[] tmpSkillAttributes = tmpStr.Split(',');
-            damagePoint.AttackArgument = float.Parse(tmpSkillAttributes[0]);
-            damagePoint.Value = float.Parse(tmpSkillAttributes[1]);
+            damagePoint.AttackArgument = float.Parse(tmpSkillAttributes[0], CultureInfo.InvariantCulture);
+            damagePoint.Value = float.Parse(tmpSkillAttributes[1], CultureInfo.InvariantCulture);
 
         }
     }
@@ -398,8 +399,10 @@ public class EffectCollider : RoleSpawn
         attackParam.percentDamage = damagePoint.percentDamage;
 
         //特殊技能判定
+        SpecialType tmpSpecialType = specialAttack.type;
         if (UnityEngine.Random.Range(0, 100) >= specialAttack.specialTypeRate * 100) specialAttack.type = SpecialType.None;
         enemy.ReceiveAttack(attackParam, specialAttack);
+        specialAttack.type = tmpSpecialType;
         if (damagePoint.hitAC != null)
         {
             SoundManager.self.SetEffectAC(damagePoint.hitAC);
@@ -454,14 +457,16 @@ public class EffectCollider : RoleSpawn
             player.SetDodge(false, (Enemy)spawnParent, ((Enemy)spawnParent).skillRadius);     //必然躲闪结束
         }
         //特殊技能判定
+        SpecialType tmpSpecialType = specialAttack.type;
         if (UnityEngine.Random.Range(0, 100) >= specialAttack.specialTypeRate * 100) specialAttack.type = SpecialType.None;
         target.ReceiveAttack(attackParam, specialAttack);
+        specialAttack.type = tmpSpecialType;
     }
     void OnceAttack()
     {
-        // The layer number is passed where Physics.OverlapSphere expects a bitmask, so it only
-        // matches the layers whose bits are set in that number.
-        Collider[] targets = Physics.OverlapSphere(CurTransform.position, damagePoint.damageR, attackTargetLayer);
+        // The layer number is turned into a bitmask for Physics.OverlapSphere, so only that
+        // layer is matched.
+        Collider[] targets = Physics.OverlapSphere(CurTransform.position, damagePoint.damageR, 1 << attackTargetLayer);
         if (targets.Length > 0)
         {
             for (int i = 0; i < targets.Length; i++)
