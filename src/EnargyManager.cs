@@ -149,9 +149,9 @@ public class EnargyManager : MonoBehaviour {
 	/// <param name="num"></param>
 	public bool updateEnargy(int num)
 	{
-		// Spending is refused only when stamina is already 0 or less, so a cost larger than the
-		// stock can push stamina negative.
-		if (num < 0 && self.CurEnargy <= 0) return false;
+		// Spending is refused when the cost is larger than the current stock, so spending never
+		// pushes stamina negative.
+		if (num < 0 && self.CurEnargy + num < 0) return false;
 		self.CurEnargy += num;
 
 		if (self.CurEnargy < self.MAX_NUM)
