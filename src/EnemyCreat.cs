@@ -211,7 +211,8 @@ public class EnemyCreat : MonoBehaviour
 
                 //判断如果是怪物波数关卡，且LevelManger.Instance.curKillEnemyWaveNum
                 //符合波数的话，就将LevelManger.Instance.isWaveCreate设置为true;
-                if (LevelManger.Instance.levelInfors[DataManager.Instance.selectChapterI].levelGoals[0].chapterGoalType ==
+                if (DataManager.Instance.selectChapterI >= 0 &&
+                    LevelManger.Instance.levelInfors[DataManager.Instance.selectChapterI].levelGoals[0].chapterGoalType ==
                     ChapterGoalType.EnemyWaveMutiple &&
                     LevelManger.Instance.curKillEnemyWaveNum ==
                     LevelManger.Instance.levelInfors[DataManager.Instance.selectChapterI].levelGoals[0].waveMutiple - 1 &&
