@@ -129,7 +129,7 @@ public class FlyBullet0 : RoleSpawn {
 		AttackParam attackParam = new AttackParam();
 		attackParam.setBound(damagePoint.isBound);
 		attackParam.SetForce(v3);
-		attackParam.setAttackBuff(damagePoint.attackBuffRate > (beAttackRand / 100.0f) ? AttackBuff.None : damagePoint.attackbuff);
+		attackParam.setAttackBuff(damagePoint.attackBuffRate > (beAttackRand / 100.0f) ? damagePoint.attackbuff : AttackBuff.None);
 		attackParam.SetHurtType(damagePoint.hurtType);
 		attackParam.SetDamage(dmg);
 		attackParam.SetIsSkill(false);
