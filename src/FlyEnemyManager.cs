@@ -445,8 +445,12 @@ public class FlyEnemyManager : MonoBehaviour {
                 if(Time.time > checkInPlaceTm)
                 {
                     targetEnemy = GetTargetEnemy();
-                    SetStateType(StateType.MoveToFlyEnemy);
-                    return;
+                    if(targetEnemy != null)
+                    {
+                        SetStateType(StateType.MoveToFlyEnemy);
+                        return;
+                    }
+                    checkInPlaceTm = Time.time + 5f;
                 }
                 if(Time.time > checkInPlaceCD)
                 {
@@ -496,8 +500,8 @@ public class FlyEnemyManager : MonoBehaviour {
                 }
                 break;
             case StateType.MoveToFlyEnemy:
-                // targetEnemy comes from GetTargetEnemy and is null when every member is in
-                // formation.
+                // targetEnemy comes from GetTargetEnemy; this state is entered only when it is not
+                // null.
                 float targetZ = targetEnemy.curTransform.position.z - myTF.position.z;
                 if(Mathf.Abs(targetZ) >= managerData.formationMaxR + 3f)
                 {
