@@ -18,9 +18,9 @@ public class GameItemManager : SingleMono<GameItemManager> {
 	}
 	//初始化
 	void Init(){ 
-		// Defaults are built only while the IsFirstRun pref is 0. Setting it to 1 at the end makes
-		// later launches skip this block.
-		if (PlayerPrefs.GetInt ("IsFirstRun", 0) == 0) { 
+		// Defaults are built on every launch, since these lists are held only in memory. The
+		// IsFirstRun pref is set to 1 at the end of the first launch.
+		{ 
 			//给装备栏添加角色默认装备
 			for (int i = 0; i < ConstData.RoleNames.Length; i++) { 
 				// A role name already present is left alone, so a repeated name gets its defaults
@@ -47,7 +47,9 @@ public class GameItemManager : SingleMono<GameItemManager> {
 				} 
 			} 
 			//记录为非第一次运行
-			PlayerPrefs.SetInt ("IsFirstRun", 1);
+			if (PlayerPrefs.GetInt ("IsFirstRun", 0) == 0) {
+				PlayerPrefs.SetInt ("IsFirstRun", 1);
+			}
 		} 
 	}
 	/// <summary>
