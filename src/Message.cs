@@ -99,13 +99,15 @@ public class Message : IEnumerable<KeyValuePair<string,object> >
 
 	public IEnumerator<KeyValuePair<string,object>> GetEnumerator()
 	{
+		if (dicDatas == null)
+			yield break;
 		foreach (var item in dicDatas) {
 			yield return item;
 		}
 	}
 
 	IEnumerator IEnumerable.GetEnumerator(){
-		return (IEnumerator)dicDatas.GetEnumerator();
+		return GetEnumerator();
 	}
 
 	public void Add(string key,object value)
