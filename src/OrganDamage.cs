@@ -124,6 +124,7 @@ public class OrganDamage : MonoBehaviour
 			//机关存在的时间内的时间结束时，重新生成
 			if (Time.time >= attackEndTm)
 			{
+				curIsPauseAttack = true;
 				isStay = false;
 				isOpen = false;
 				openTm = Time.time + openCD;
