@@ -41,9 +41,10 @@ public class OrganSetIntervalShow : MonoBehaviour
 	}
 	private void Awake()
 	{
-		// With 0 the second branch could turn the object on before delayShowTm if it starts off;
-		// tempContinueShowTm at 0 turns it off at once if it starts on.
-		tempNextShowIntervalTm = 0;
+		// Both held at MaxValue so neither branch toggles the object before delayShowTm;
+		// the delayed call below then starts the cycle.
+		tempNextShowIntervalTm = float.MaxValue;
+		tempContinueShowTm = float.MaxValue;
 
 		Tool.SetCoroutine(this, () => {
 			damageOrgan.gameObject.SetActive(true);
