@@ -230,7 +230,7 @@ public class PanelChapterGoal : MonoBehaviour
 				UIManager.mInstance.OpenUI(EnumUIType.PanelIsBuy, new object[0]);
 				UIManager.mInstance.GetUIObject(EnumUIType.PanelIsBuy).GetComponent<PanelIsBuy>().SetBuy(1, this.playerI, delegate()
 				{
-					this.buyNext(false, this.petI);
+					this.buyNext(true, this.playerI);
 				}, false, PanelType.PanelChapterGoal);
 				Logment.Instance.SetPageLog(false, "关卡目标界面", "购买", UIManager.mInstance.beforePanelName);
 				return;
