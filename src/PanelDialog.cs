@@ -27,6 +27,8 @@ public class PanelDialog : MonoBehaviour
 	private int dialogIndex;
 	private bool isLeftBly;
 	private bool isRightBly;
+	private Coroutine blyLeftCo;
+	private Coroutine blyRightCo;
 	private bool[] isGoingNext = new bool[] { false, false, false };
 
 	private void Awake()
@@ -273,11 +275,13 @@ public class PanelDialog : MonoBehaviour
 	{
 		if (isLeft)
 		{
-			StartCoroutine(BlyImgLeft());
+			if (blyLeftCo != null) StopCoroutine(blyLeftCo);
+			blyLeftCo = StartCoroutine(BlyImgLeft());
 		}
 		else
 		{
-			StartCoroutine(BlyImgRight());
+			if (blyRightCo != null) StopCoroutine(blyRightCo);
+			blyRightCo = StartCoroutine(BlyImgRight());
 		}
 	}
 

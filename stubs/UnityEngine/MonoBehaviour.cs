@@ -1,4 +1,4 @@
-// Stands in for part of the Unity engine: MonoBehaviour (coroutines, Invoke, print).
+// Stands in for part of the Unity engine: MonoBehaviour (coroutines started and stopped, Invoke, print).
 using System.Collections;
 using System.Collections.Generic;
 
@@ -20,6 +20,11 @@ namespace UnityEngine
 			var c = new Coroutine(this, routine);
 			c.Run();
 			return c;
+		}
+
+		public void StopCoroutine(Coroutine routine)
+		{
+			if (routine != null) routine.Stop();
 		}
 
 		public void StopAllCoroutines()
