@@ -113,9 +113,10 @@ public class PanelLoading : MonoBehaviour {
 		yield return new WaitForEndOfFrame();
 		AsyncOperation SceneAsyncOperation = new AsyncOperation (); // 异步对象
             SceneAsyncOperation = Application.LoadLevelAsync(sceneStr);
-			while (SceneAsyncOperation.isDone)
+			while (!SceneAsyncOperation.isDone)
 			{
 				ToProgress = SceneAsyncOperation.progress;
+				if (DisplayProgress >= ToProgress) yield return null;
 				while(DisplayProgress < ToProgress)
 				{
 					DisplayProgress += 0.01f;
