@@ -118,8 +118,8 @@ public class PanelOfUpdate : MonoBehaviour
                         {
                             if (Payment.Instance.GetItem(ItemIdEnum.ZuanShi).Count >= (heroData.costCrystal - Payment.Instance.GetItem(ItemIdEnum.AoTeShuiJing).Count) * 50)
                             {
+                                Payment.Instance.UseItem(ItemIdEnum.ZuanShi, (heroData.costCrystal - Payment.Instance.GetItem(ItemIdEnum.AoTeShuiJing).Count) * 50, itemId);
                                 Payment.Instance.UseItem(ItemIdEnum.AoTeShuiJing, Payment.Instance.GetItem(ItemIdEnum.AoTeShuiJing).Count, itemId);
-                                Payment.Instance.UseItem(ItemIdEnum.ZuanShi, heroData.costCrystal * 50, itemId);
                                 LevelUp0(heroData, itemId);
                             }
                             else
@@ -128,8 +128,8 @@ public class PanelOfUpdate : MonoBehaviour
                                 {
                                     if ((heroData.costCrystal - Payment.Instance.GetItem(ItemIdEnum.AoTeShuiJing).Count) * 50 <= Payment.Instance.GetItem(ItemIdEnum.ZuanShi).Count)
                                     {
+                                        Payment.Instance.UseItem(ItemIdEnum.ZuanShi, (heroData.costCrystal - Payment.Instance.GetItem(ItemIdEnum.AoTeShuiJing).Count) * 50, itemId);
                                         Payment.Instance.UseItem(ItemIdEnum.AoTeShuiJing, Payment.Instance.GetItem(ItemIdEnum.AoTeShuiJing).Count, itemId);
-                                        Payment.Instance.UseItem(ItemIdEnum.ZuanShi, heroData.costCrystal * 50, itemId);
                                         LevelUp0(heroData, itemId);
                                     }
                                 };
@@ -159,6 +159,7 @@ public class PanelOfUpdate : MonoBehaviour
                 else
                 {
                     Payment.Instance.UseItem(ItemIdEnum.AoTeShuiJing, heroData.costCrystal, itemId);
+                    Payment.Instance.UseItem(ItemIdEnum.JinBi, heroData.costCoin, itemId);
                     LevelUp0(heroData, itemId);
                 }
             }
