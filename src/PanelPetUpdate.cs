@@ -291,10 +291,15 @@ public class PanelPetUpdate : MonoBehaviour
         }
         if (powerNum != powerNumNow)
         {
-            StartCoroutine(ChangingPower());
+            if (changingPowerCo != null)
+            {
+                StopCoroutine(changingPowerCo);
+            }
+            changingPowerCo = StartCoroutine(ChangingPower());
         }
     }
 
+    private Coroutine changingPowerCo;
     public GameObject objUpPower;
     public GameObject objDownPower;
 
