@@ -844,7 +844,7 @@ public class PanelSelectAoteman : MonoBehaviour
                         {
                             if (Payment.Instance.GetItem(ItemIdEnum.ZuanShi).Count >= (hero_Data.costCrystal - Payment.Instance.GetItem(ItemIdEnum.AoTeShuiJing).Count) * 50)
                             {
-                                Payment.Instance.UseItem(ItemIdEnum.ZuanShi, hero_Data.costCrystal * 50, itemIdEnum: forItemID);
+                                Payment.Instance.UseItem(ItemIdEnum.ZuanShi, (hero_Data.costCrystal - Payment.Instance.GetItem(ItemIdEnum.AoTeShuiJing).Count) * 50, itemIdEnum: forItemID);
                                 Payment.Instance.UseItem(ItemIdEnum.AoTeShuiJing, Payment.Instance.GetItem(ItemIdEnum.AoTeShuiJing).Count, itemIdEnum: forItemID);
                                 LevelUp0(hero_Data, forItemID);
                             }
@@ -854,8 +854,8 @@ public class PanelSelectAoteman : MonoBehaviour
                                 {
                                     if ((hero_Data.costCrystal - Payment.Instance.GetItem(ItemIdEnum.AoTeShuiJing).Count) * 50 <= Payment.Instance.GetItem(ItemIdEnum.ZuanShi).Count)
                                     {
+                                        Payment.Instance.UseItem(ItemIdEnum.ZuanShi, (hero_Data.costCrystal - Payment.Instance.GetItem(ItemIdEnum.AoTeShuiJing).Count) * 50, itemIdEnum: forItemID);
                                         Payment.Instance.UseItem(ItemIdEnum.AoTeShuiJing, Payment.Instance.GetItem(ItemIdEnum.AoTeShuiJing).Count, itemIdEnum: forItemID);
-                                        Payment.Instance.UseItem(ItemIdEnum.ZuanShi, hero_Data.costCrystal * 50, itemIdEnum: forItemID);
                                         LevelUp0(hero_Data, forItemID);
                                     }
                                 };
@@ -887,6 +887,7 @@ public class PanelSelectAoteman : MonoBehaviour
                     else
                     {
                         Payment.Instance.UseItem(ItemIdEnum.AoTeShuiJing, hero_Data.costCrystal, itemIdEnum: forItemID);
+                        Payment.Instance.UseItem(ItemIdEnum.JinBi, hero_Data.costCoin, itemIdEnum: forItemID);
                         LevelUp0(hero_Data, forItemID);
                     }
 

@@ -98,6 +98,21 @@ public class HeroTests : GameTest
 	}
 
 	[Fact]
+	public void ACrystalShortfallPaidInDiamondsChargesOnlyTheMissingCrystals()
+	{
+		OpenHeroes(coin: 100, diamond: 1000, crystal: 2);
+		Click("btnLevelUp");
+		Hero(0).level = 4;       // row 4 is an advance costing 5 crystals
+		Click("btnLevelUp2");
+		Assert.Equal(Lang("奥特水晶不足"), TanChuTitle());
+		AndroidJavaClass.SetStaticAnswer("com.selrobex.KdTool", "getBlack", 1);
+		Click("btnConfirm");
+		Assert.Equal(5, (int)Hero(0).level);
+		Assert.Equal(1000 - 3 * 50, Count(ItemIdEnum.ZuanShi));
+		Assert.Equal(0, Count(ItemIdEnum.AoTeShuiJing));
+	}
+
+	[Fact]
 	public void DiamondRowsChargeDiamondsAndAnAdvanceRaisesTheStage()
 	{
 		OpenHeroes(coin: 100, diamond: 30, crystal: 5);
