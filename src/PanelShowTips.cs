@@ -74,8 +74,8 @@ public class PanelShowTips : MonoBehaviour
                 Pool.SetRecycleOrDestroy(go);
             }
         }
-        // The panel hides itself once no tips remain. ShowWordTips turns it on again.
-        if (specialAniList.Count <= 0)
+        // The panel hides itself once no tips remain and no words are queued. ShowWordTips turns it on again.
+        if (specialAniList.Count <= 0 && words.Count <= 0)
         {
             gameObject.SetActive(false);
         }
