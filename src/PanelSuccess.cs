@@ -548,7 +548,6 @@ public class PanelSuccess : MonoBehaviour {
         catch (Exception)
         {
         }
-        GetDoubleAward();
         if (DataManager.Instance.curDoubleAwardVideoCnt < DataManager.Instance.doubleAwardVideoShowCntConfig)
         {
             DataManager.Instance.OnVideoGiftPackgeClick(EnumVideoLocationType.DoubleAward, transform , () => { GetDoubleAward(); });

@@ -96,7 +96,12 @@ public class LevelTests : GameTest
 		Assert.Equal(0, PlayerPrefs.GetInt("savePassChapterI"));
 		var shown = success.Item.Where(i => i.gameObject.activeSelf).ToList();
 		Assert.NotEmpty(shown);
-		Assert.Equal(coins + shown.Where(i => i.curitemType == ItemIdEnum.JinBi).Sum(i => i.num), Coins);
+		int won = coins + shown.Where(i => i.curitemType == ItemIdEnum.JinBi).Sum(i => i.num);
+		Assert.Equal(won, Coins);
+		// The double award waits for a watched ad, which the ad stand-in never finishes.
+		AndroidJavaClass.SetStaticAnswer("com.kdivs.KdTool", "getBlack", 1);
+		Click("btnDoubleAward");
+		Assert.Equal(won, Coins);
 		Click("btnContinue");
 		PlayerLoop.RunSeconds(6);
 		Assert.Equal("Clear", PlayerLoop.SceneName);
