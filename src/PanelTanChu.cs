@@ -333,6 +333,7 @@ public class PanelTanChu : MonoBehaviour {
         Init(4);
         this.buyKind = buyKind;
         this.endAction = null;
+        this.action = null;
         FreeGold.SetActive(true);
         FreeDiamond.SetActive(true);
         FreeFragment.SetActive(true);
