@@ -863,9 +863,9 @@ public class Player : RoleBase
                 flyShootSpeed = CameraManager.Instance.flyShootSpeed;
             }
 
-            // The player is fixed to the vehicle when on it, when it is about to die, or when
-            // grounded off a bridge; this reads vehicle even when it is null.
-            if (isOnVehicle || vehicle.isWillDead || (isGround && (!isOnBridge)))
+            // Once a vehicle exists, the player is fixed to it when on it, when it is about to
+            // die, or when grounded off a bridge.
+            if (vehicle && (isOnVehicle || vehicle.isWillDead || (isGround && (!isOnBridge))))
             {
                 curTransform.position = vehicle.thisTF.position;
             }
@@ -3325,8 +3325,9 @@ public class Player : RoleBase
         {
             if (thisDebuffEffects[i].attackBuff == debuff)
             {
-                // curPlayerDebuff is a single reused object: every entry in CurPlayerDeBuff points
-                // to it, so a new debuff overwrites the timing of all others.
+                // Each debuff gets its own object, so entries in CurPlayerDeBuff keep separate
+                // timing.
+                curPlayerDebuff = new RoleBaseDebuff();
                 curPlayerDebuff.ab = debuff;
                 curPlayerDebuff.DebuffTm = thisDebuffEffects[i].debuffTm;
 
