@@ -91,7 +91,7 @@ public class Prosperity : MonoBehaviour {
                 textProsperity[i].text = string.Format("{0}%", (int)(prosperity[i] * 100));
                 textProsperityAfter[i].text = string.Format("+{0}%", (int)(nextProsperity[i] * 100) - (int)(prosperity[i] * 100));
             }
-            if ((int)nextProsperity[i] - (int)prosperity[i] == 0)
+            if ((i < 2 ? (int)nextProsperity[i] - (int)prosperity[i] : (int)(nextProsperity[i] * 100) - (int)(prosperity[i] * 100)) == 0)
             {
                 textProsperityAfter[i].text = string.Empty;
             }
@@ -221,7 +221,7 @@ public class Prosperity : MonoBehaviour {
                 textProsperity[i].text = string.Format("{0}%", (int)(prosperity[i] * 100));
                 textProsperityAfter[i].text = string.Format("+{0}%", (int)(nextProsperity[i] * 100) - (int)(prosperity[i] * 100));
             }
-            if ((int)nextProsperity[i] - (int)prosperity[i] == 0)
+            if ((i == 2 || i == 3 ? (int)(nextProsperity[i] * 100) - (int)(prosperity[i] * 100) : (int)nextProsperity[i] - (int)prosperity[i]) == 0)
             {
                 textProsperityAfter[i].text = string.Empty;
             }
@@ -370,7 +370,7 @@ public class Prosperity : MonoBehaviour {
         {
             textProsperity[i].text = string.Format("{0}%", (int)(prosperity[i] * 100));
             textProsperityAfter[i].text = string.Format("+{0}%", (int)(nextProsperity[i] * 100) - (int)(prosperity[i] * 100));
-            if ((int)nextProsperity[i] - (int)prosperity[i] == 0)
+            if ((int)(nextProsperity[i] * 100) - (int)(prosperity[i] * 100) == 0)
             {
                 textProsperityAfter[i].text = string.Empty;
             }
