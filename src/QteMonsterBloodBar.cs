@@ -125,6 +125,10 @@ public class QteMonsterBloodBar : MonoBehaviour
                 print(0);
             }
             imgTop.fillAmount = barNum != 1 ? (monsterHp - firstBarHp - hurt) % 1000 / tempBarHp : (monsterHp - hurt) / firstBarHp;
+            if (barNum != 1 && (monsterHp - firstBarHp - hurt) % 1000 == 0)
+            {
+                imgTop.fillAmount = 1;
+            }
         }
         else if (barNum == 1)
         {
