@@ -3,6 +3,7 @@ using System.Xml.Linq;
 using System.Collections.Generic;
 using UnityEngine;
 using System.Reflection;
+using System.Globalization;
 
 //xml 数据格式 <Root><Element Obj01="" Obj02=""/><Element Obj01="" Obj02=""/></Root>
 //接收类 class objTestData{public int fid1 ; public string fid2 ; }
@@ -86,9 +87,9 @@ public static class ReadXML<T> where T : class {
             fieldName = item.Name;
            
             if (xml.Attribute(fieldName) != null) {    
-                // Convert.ChangeType uses the current culture, so "1.5" may fail for a float field
-                // where the decimal separator is a comma. Bad text throws FormatException.
-                item.SetValue(target, Convert.ChangeType(xml.Attribute(fieldName).Value.ToString() ,item.FieldType));
+                // Convert.ChangeType uses the invariant culture, so "1.5" parses the same on every
+                // device. Bad text throws FormatException.
+                item.SetValue(target, Convert.ChangeType(xml.Attribute(fieldName).Value.ToString() ,item.FieldType, CultureInfo.InvariantCulture));
             }
         }
         return target;
