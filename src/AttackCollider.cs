@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 public class AttackCollider : MonoBehaviour
 {
@@ -81,14 +82,14 @@ public class AttackCollider : MonoBehaviour
         {
             string[] values = damagePointString.Split(';');
             string[] values1 = values[0].Split(',');
-            damagePoint.AttackArgument = float.Parse(values1[0]);
-            damagePoint.Value = float.Parse(values1[1]);
+            damagePoint.AttackArgument = float.Parse(values1[0], CultureInfo.InvariantCulture);
+            damagePoint.Value = float.Parse(values1[1], CultureInfo.InvariantCulture);
         }
         else if (damagePointString.Contains(","))
         {
             string[] values = damagePointString.Split(',');
-            damagePoint.AttackArgument = float.Parse(values[0]);
-            damagePoint.Value = float.Parse(values[1]);
+            damagePoint.AttackArgument = float.Parse(values[0], CultureInfo.InvariantCulture);
+            damagePoint.Value = float.Parse(values[1], CultureInfo.InvariantCulture);
         }
     }
 

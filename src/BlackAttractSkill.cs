@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class BlackAttractSkill : MonoBehaviour
 {
@@ -32,8 +33,8 @@ public class BlackAttractSkill : MonoBehaviour
 					if (values[i].Contains(","))
 					{
 						string[] values1 = values[i].Split(',');
-						DamagePoints[i].AttackArgument = float.Parse(values1[0]);
-						DamagePoints[i].Value = float.Parse(values1[1]);
+						DamagePoints[i].AttackArgument = float.Parse(values1[0], CultureInfo.InvariantCulture);
+						DamagePoints[i].Value = float.Parse(values1[1], CultureInfo.InvariantCulture);
 					}
 				}
 			}
@@ -41,8 +42,8 @@ public class BlackAttractSkill : MonoBehaviour
 		else if (DamagePoints.Count >= 1 && damagePointString.Contains(","))
 		{
 			string[] values = damagePointString.Split(',');
-			DamagePoints[0].AttackArgument = float.Parse(values[0]);
-			DamagePoints[0].Value = float.Parse(values[1]);
+			DamagePoints[0].AttackArgument = float.Parse(values[0], CultureInfo.InvariantCulture);
+			DamagePoints[0].Value = float.Parse(values[1], CultureInfo.InvariantCulture);
 		}
 	}
 

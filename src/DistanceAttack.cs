@@ -1,6 +1,7 @@
 using DG.Tweening;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using SelfType = EffectCollider.SelfType;
 
@@ -241,15 +242,15 @@ public class DistanceAttack : MonoBehaviour
         {
             string[] tmpSkillAttributes = tmpStr.Split(';');
             string[] tmpParam = tmpSkillAttributes[damagePoint.nodeId].Split(',');
-            damagePoint.AttackArgument = float.Parse(tmpParam[0]);
-            damagePoint.Value = float.Parse(tmpParam[1]);
+            damagePoint.AttackArgument = float.Parse(tmpParam[0], CultureInfo.InvariantCulture);
+            damagePoint.Value = float.Parse(tmpParam[1], CultureInfo.InvariantCulture);
         }
         //攻击基础值+攻击增量
         else if (tmpStr.Contains(","))
         {
             string[] tmpSkillAttributes = tmpStr.Split(',');
-            damagePoint.AttackArgument = float.Parse(tmpSkillAttributes[0]);
-            damagePoint.Value = float.Parse(tmpSkillAttributes[1]);
+            damagePoint.AttackArgument = float.Parse(tmpSkillAttributes[0], CultureInfo.InvariantCulture);
+            damagePoint.Value = float.Parse(tmpSkillAttributes[1], CultureInfo.InvariantCulture);
 
         }
     }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -314,8 +315,8 @@ public class PanelSkill : MonoBehaviour {
             if (v.Split(',').Length < 2)
                 continue;
             // float.Parse throws on text that is not a number, so each field must be numeric.
-            vs["ratio"] += float.Parse(v.Split(',')[0]);
-            vs["damage"] += float.Parse(v.Split(',')[1]);
+            vs["ratio"] += float.Parse(v.Split(',')[0], CultureInfo.InvariantCulture);
+            vs["damage"] += float.Parse(v.Split(',')[1], CultureInfo.InvariantCulture);
         }
         return vs;
     }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// Result screen after a level clear: rates three goals with stars, rolls item rewards, offers a
@@ -441,7 +442,7 @@ public class PanelSuccess : MonoBehaviour {
                 ItemIdEnum itemId = (ItemIdEnum)int.Parse(item[0]);
                 int minNum = int.Parse(item[2]);
                 int maxNum = int.Parse(item[3]);
-                float probability = float.Parse(item[4]);
+                float probability = float.Parse(item[4], CultureInfo.InvariantCulture);
                 // Random.Range with floats includes both ends. A probability of 1 always grants; 0
                 // grants only on an exact 0 roll.
                 if (UnityEngine.Random.Range(0f, 1f) <= probability)

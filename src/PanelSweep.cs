@@ -1,6 +1,7 @@
 using UnityEngine;
 using DG.Tweening;
 using UnityEngine.UI;
+using System.Globalization;
 
 /// <summary>
 /// Replay panel: charges energy per run, rolls rewards from the chapter's drop table, shows them in
@@ -230,7 +231,7 @@ public class PanelSweep : MonoBehaviour
                 ItemIdEnum itemId = (ItemIdEnum)int.Parse(p[0]);
                 int min = int.Parse(p[2]);
                 int max = int.Parse(p[3]);
-                float probobility = float.Parse(p[4]);
+                float probobility = float.Parse(p[4], CultureInfo.InvariantCulture);
                 float ran = Random.Range(0f, 1f);
                 // Chance is a 0..1 fraction: with 0.3 the entry drops when the roll is at most
                 // 0.3, so 0 almost never drops and 1 always does.

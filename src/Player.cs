@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
@@ -2555,7 +2556,7 @@ public class Player : RoleBase
                         string[] temp = damageTemp[k].Split(',');
                         if (skills[i].MidSkill.SkillSteps[k].skillStepTF.GetComponent<RoleSpawn>() != null)
                         {
-                            skills[i].MidSkill.SkillSteps[k].skillStepTF.GetComponent<RoleSpawn>().setParma(float.Parse(temp[0]), float.Parse(temp[1]));
+                            skills[i].MidSkill.SkillSteps[k].skillStepTF.GetComponent<RoleSpawn>().setParma(float.Parse(temp[0], CultureInfo.InvariantCulture), float.Parse(temp[1], CultureInfo.InvariantCulture));
                         }
                     }
                     else
@@ -2572,7 +2573,7 @@ public class Player : RoleBase
                     string[] temp = damage.Split(',');
                     if (skills[i].MidSkill.SkillSteps[0].skillStepTF.GetComponent<RoleSpawn>() != null)
                     {
-                        skills[i].MidSkill.SkillSteps[0].skillStepTF.GetComponent<RoleSpawn>().setParma(float.Parse(temp[0]), float.Parse(temp[1]));
+                        skills[i].MidSkill.SkillSteps[0].skillStepTF.GetComponent<RoleSpawn>().setParma(float.Parse(temp[0], CultureInfo.InvariantCulture), float.Parse(temp[1], CultureInfo.InvariantCulture));
                     }
                 }
                 else
