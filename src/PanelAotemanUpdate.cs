@@ -19,6 +19,7 @@ public class PanelAotemanUpdate : MonoBehaviour
     public GameObject gObjTeam;             //组队页
     public GameObject objUpPower;
     public GameObject objDownPower;
+    private Coroutine changingPowerCo;
 
     /// <summary>
     /// The hero whose star animation is running; Prosperity.MaxStar stops waiting when it changes.
@@ -136,7 +137,11 @@ public class PanelAotemanUpdate : MonoBehaviour
         powerNum = DataManager.fighterPower[DataManager.Instance.curPlayerI];
         if (powerNum != powerNumNow)
         {
-            StartCoroutine(ChangingPower());
+            if (changingPowerCo != null)
+            {
+                StopCoroutine(changingPowerCo);
+            }
+            changingPowerCo = StartCoroutine(ChangingPower());
         }
     }
 

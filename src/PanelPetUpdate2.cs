@@ -204,6 +204,7 @@ public class PanelPetUpdate2 : MonoBehaviour
         Logment.Instance.SetPageLog(false, "宠物升级界面", "升级按钮", UIManager.mInstance.beforePanelName);
     }
 
+    private Coroutine changingPowerCo;
     public GameObject objUpPower;
     public GameObject objDownPower;
     public void LevelUp(int i)
@@ -345,7 +346,11 @@ public class PanelPetUpdate2 : MonoBehaviour
         gObjFight.SetActive(true);
         if (powerNum != powerNumNow)
         {
-            StartCoroutine(ChangingPower());
+            if (changingPowerCo != null)
+            {
+                StopCoroutine(changingPowerCo);
+            }
+            changingPowerCo = StartCoroutine(ChangingPower());
         }
     }
 
