@@ -48,6 +48,7 @@ public abstract class AttackNormalEnemy : StateMachineBehaviour
 
     public override void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
+        animator.speed = 1f;
         if (attack != null && attack.gameObject.activeSelf)
         {
             attack.gameObject.SetActive(false);

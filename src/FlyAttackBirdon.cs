@@ -57,4 +57,9 @@ public class FlyAttackBirdon : StateMachineBehaviour
             target.ChangeState(Enemy.StateType.Fly);
         }
     }
+
+    public override void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+    {
+        animator.speed = 1f;
+    }
 }

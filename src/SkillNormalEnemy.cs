@@ -47,6 +47,7 @@ public abstract class SkillNormalEnemy : StateMachineBehaviour
 
     public override void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
+        animator.speed = 1f;
         if (skill != null && skill.gameObject.activeSelf)
         {
             skill.gameObject.SetActive(false);
