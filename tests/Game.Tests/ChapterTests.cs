@@ -42,7 +42,7 @@ public class ChapterTests : GameTest
 		return Ui(EnumUIType.PanelChapterGoal).GetComponent<PanelChapterGoal>();
 	}
 
-	// --- 11. Choose a planet and chapter, start a level ---
+	// --- Choose a planet and chapter, start a level ---
 
 	[Fact]
 	public void StartingTheFirstChapterSpendsStaminaAndRunsItsScene()
@@ -123,7 +123,7 @@ public class ChapterTests : GameTest
 		Assert.Equal(0, Stamina);
 	}
 
-	// --- 15. Planet star chest ---
+	// --- Planet star chest ---
 
 	[Fact]
 	public void AFullPlanetChestPaysOnceAndTheClaimIsSaved()
@@ -155,7 +155,7 @@ public class ChapterTests : GameTest
 		Assert.Null(Ui(EnumUIType.PanelGetNew));
 	}
 
-	// --- 16. Sweep ---
+	// --- Sweep ---
 
 	[Fact]
 	public void OneAndTenSweepsSpendStaminaAndAddTheDrops()
@@ -200,7 +200,7 @@ public class ChapterTests : GameTest
 		Assert.Equal(0, Coins);
 	}
 
-	// --- 17. Boss challenge ---
+	// --- Boss challenge ---
 
 	[Fact]
 	public void BossChallengeListsTheBossesAndAPickLoadsThatLevelForFree()
@@ -218,7 +218,7 @@ public class ChapterTests : GameTest
 		Assert.NotNull(Ui(EnumUIType.PanelBossChallenge));
 	}
 
-	// --- 18. Paradise Lost ---
+	// --- Paradise Lost ---
 
 	[Fact]
 	public void ParadiseLostCarouselMovesAndItsStartDoesNothing()

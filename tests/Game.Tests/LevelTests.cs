@@ -77,7 +77,7 @@ public class LevelTests : GameTest
 
 	static bool Near(Enemy e) => Mathf.Abs(e.transform.position.z - Player.Instance.transform.position.z) < 2f;
 
-	// --- 12. Play a level to a win ---
+	// --- Play a level to a win ---
 
 	[Fact]
 	public void KillingTheGoalsEnemiesWinsSavesStarsAndProgressGrantsTheRewardsAndContinueReturnsToTheHeroes()
@@ -160,7 +160,7 @@ public class LevelTests : GameTest
 		Assert.True(IsOpen(EnumUIType.PanelFailure));
 	}
 
-	// --- 13. Defeat, revive, get stronger ---
+	// --- Defeat, revive, get stronger ---
 
 	[Fact]
 	public void DeathOffersAFreeTutorialReviveThenChargesOneTwoThreeHundredDiamonds()
@@ -230,7 +230,7 @@ public class LevelTests : GameTest
 		Assert.False(IsOpen(EnumUIType.PanelFailure));
 	}
 
-	// --- 14. Pause, quit, control pad ---
+	// --- Pause, quit, control pad ---
 
 	[Fact]
 	public void PauseStopsTimeContinueResumesAndQuittingReturnsToTheHeroes()
@@ -296,7 +296,7 @@ public class LevelTests : GameTest
 		Assert.False(trigger.activeSelf);
 	}
 
-	// --- 32. Story dialogs ---
+	// --- Story dialogs ---
 
 	[Fact]
 	public void TheChapterStartDialogPausesShowsItsLinesNextEndsItAndTheControlSchemeChosenThenIsSaved()
@@ -339,7 +339,7 @@ public class LevelTests : GameTest
 		Assert.Equal(1f, Time.timeScale);
 	}
 
-	// --- 33. Cutscenes ---
+	// --- Cutscenes ---
 
 	[Fact]
 	public void TheIntroCutscenePlaysAndItsSkipStartsTheLevel()
@@ -369,7 +369,7 @@ public class LevelTests : GameTest
 		Assert.Empty(PlayerLoop.Exceptions);
 	}
 
-	// --- 34. Tutorial ---
+	// --- Tutorial ---
 
 	[Fact]
 	public void TheFirstLevelTeachesThePadAndTheFatalSkillFingerAndSavesItsFlag()
@@ -394,7 +394,7 @@ public class LevelTests : GameTest
 		Assert.Empty(PlayerLoop.Exceptions);
 	}
 
-	// --- 37. Combat ---
+	// --- Combat ---
 
 	[Fact]
 	public void SkillZerosHitLowersTheHpOfTheEnemiesInReachKillsAndCountsTowardTheGoals()
@@ -466,7 +466,7 @@ public class LevelTests : GameTest
 		Assert.Equal(0f, Time.timeScale);
 	}
 
-	// --- 35. QTE ---
+	// --- QTE ---
 
 	/// <summary>The boss starts its QTE: GamePanel shows the buttons with time paused.</summary>
 	static void StartQte()
@@ -546,7 +546,7 @@ public class LevelTests : GameTest
 		Assert.Empty(PlayerLoop.Exceptions);
 	}
 
-	// --- 38. Vehicles ---
+	// --- Vehicles ---
 
 	[Fact]
 	public void TheVehicleRunsAtTheCamerasSpeedAndTheBoardsHurtOrFail()

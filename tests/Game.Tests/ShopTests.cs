@@ -34,7 +34,7 @@ public class ShopTests : GameTest
 
 	static string Tips() => string.Join("|", Data.panelShowTips.GetComponentsInChildren<Text>(true).Select(t => t.text));
 
-	// --- 21. Shop ---
+	// --- Shop ---
 
 	[Fact]
 	public void ShopTabsSwitchAndAClosedAdGateGrantsNothing()
@@ -84,7 +84,7 @@ public class ShopTests : GameTest
 		Assert.Equal(1, PlayerPrefs.GetInt("isBuyQuanJueSeLiBao"));
 	}
 
-	// --- 22. Gift packs and VIP ---
+	// --- Gift packs and VIP ---
 
 	[Fact]
 	public void ShopGiftItemOpensPanelGiftAndReceiveGrantsOnce()
@@ -213,7 +213,7 @@ public class ShopTests : GameTest
 		Assert.Equal(Data.ChapterMaxNum - 1, PlayerPrefs.GetInt("savePassChapterI"));
 	}
 
-	// --- 24. Month package ---
+	// --- Month package ---
 
 	[Fact]
 	public void MonthPackageOpensFromTheHeroScreenAndItsBuyAnswersUnpaid()
@@ -276,7 +276,7 @@ public class ShopTests : GameTest
 		Assert.Null(PlayerLoop.FindActive("MonthForCM"));
 	}
 
-	// --- 30. Video and screen ads ---
+	// --- Video and screen ads ---
 
 	[Fact]
 	public void AppointVideoWithTheGateClosedShowsTheToastOnly()
