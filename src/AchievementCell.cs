@@ -66,10 +66,10 @@ public class AchievementCell : MonoBehaviour
 	public void OnClickReveive()
 	{
 		if (!canGet) { return; }
-		// The reward always goes out as JinBi, whatever itemType was passed in; canGet is cleared
-		// first, so a second click does nothing.
+		// The reward goes out as the item of the stored itemType; canGet is cleared first, so a
+		// second click does nothing.
 		canGet = false;
-		Payment.Instance.AddItem(ItemIdEnum.JinBi, num);
+		Payment.Instance.AddItem(DataManager.Instance.GetUseItemId(itemType), num);
 		DataManager.Instance.SetSaveData();        
 	}
 

@@ -988,7 +988,6 @@ public class PanelSelectAoteman : MonoBehaviour
 
         }
 
-		DataManager.Instance.AppointVideoGetAward ();
         if (DataManager.Instance.curAppointPanelShowCnt >= DataManager.Instance.appointVideoCntConfig)
         {
             DataManager.Instance.panelShowTips.ShowWordTips(LanguageManager.instance.GetString("DayCntNotEnough"));

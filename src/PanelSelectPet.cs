@@ -1180,8 +1180,6 @@ public class PanelSelectPet : MonoBehaviour
 			}
 		}
 		catch{}
-		DataManager.Instance.AppointVideoGetAward();
-		// The daily appointment limit is checked after AppointVideoGetAward is called.
 		if (DataManager.Instance.curAppointPanelShowCnt >= DataManager.Instance.appointVideoCntConfig )
 		{
 			DataManager.Instance.panelShowTips.ShowWordTips (LanguageManager.instance.GetString ("DayCntNotEnough"));

@@ -306,19 +306,30 @@ public class ShopTests : GameTest
 	}
 
 	[Fact]
-	public void AppointVideoGrantsBeforeItsDailyCapAndAFinishedAdGrantsAgain()
+	public void AppointVideoGrantsOnlyForAFinishedAdAndNotPastItsDailyCap()
 	{
 		Boot();
 		Click("btnStart");
 		OpenGates("com.kdivs.KdTool");
 		SdkTest.AdFinishes = true;
 		Click("btnAppointVideo");
+		Assert.Equal(20, Diamonds);
+		Assert.Equal(1, PlayerPrefs.GetInt("curAppointPanelShowCnt"));
+		// A second grant while the popup still shows reuses it with only the new row.
+		SdkTest.AdFinishes = true;
+		Click("btnAppointVideo");
 		Assert.Equal(40, Diamonds);
-		Assert.Equal(2, PlayerPrefs.GetInt("curAppointPanelShowCnt"));
+		Assert.Single(UIManager.mInstance.GetUIObject(EnumUIType.PanelGetNew).GetComponentsInChildren<Item>());
 		Data.curAppointPanelShowCnt = Data.appointVideoCntConfig;
 		Click("btnAppointVideo");
-		Assert.Equal(60, Diamonds);
+		Assert.Equal(40, Diamonds);
 		Assert.Contains("今日次数已用完", Tips());
+		Data.curAppointPanelShowCnt = 0;
+		OpenGates();
+		SdkTest.AdFinishes = true;
+		Click("btnStart");
+		Click("btnAppointVideo");
+		Assert.Equal(60, Diamonds);
 	}
 
 	[Fact]
